@@ -1,0 +1,142 @@
+/*
+ * Shows one screen at a time in a shared container panel. Each show method empties the panel,
+ * builds the requested screen, whose constructor fills the panel with its own controls, and makes
+ * the panel visible. The screen object is held only in a local variable, so the controls in the
+ * panel carry the screen from then on.
+ */
+using System;
+using System.Windows.Forms;
+
+namespace EOL_Win
+{
+    public class panelsManager : Form
+    {
+
+        protected Panel painel;
+
+        /// <summary>
+        /// Every screen passes the same panel through here, so it is docked to fill its parent
+        /// again on each switch.
+        /// </summary>
+        public panelsManager(Panel container)
+        {
+            this.painel = container;
+            painel.Dock = DockStyle.Fill;
+        }
+
+        public void clearAndDisposeControls()
+        {
+            this.painel.Controls.Clear();
+
+            foreach (Control c in painel.Controls)
+            {
+                IDisposable d = c as IDisposable;
+
+                if (d != null)
+                {
+                    d.Dispose();
+                }
+            }
+        }
+        public void showDispositivosModelos()
+        {
+            painel.Controls.Clear();
+            panelDispModels devices = new panelDispModels(this.painel);
+            painel.Visible = true;
+
+        }
+
+        /// <summary>
+        /// Clearing the panel when leaving this screen does not touch the speed screen's static
+        /// timer; only panelSensorsSpeed.stopTimer disables it.
+        /// </summary>
+        public void showSensorsSpeed()
+        {
+            painel.Controls.Clear();
+            panelSensorsSpeed sensors = new panelSensorsSpeed(this.painel);
+            painel.Visible = true;
+        }
+
+        public void disposePanel()
+        {
+            
+        }
+
+        public void showParametersABS()
+        {
+            painel.Controls.Clear();
+            panelDispABS panelABS = new panelDispABS(painel);
+            painel.Visible = true;
+
+        }
+
+        public void showParametersTS()
+        {
+            painel.Controls.Clear();
+            panelDispTS panelTS = new panelDispTS(painel);
+            painel.Visible = true;
+
+        }
+
+        public void showParametersTSABS()
+        {
+            painel.Controls.Clear();
+            panelDispTSABS panel = new panelDispTSABS(painel);
+            painel.Visible = true;
+
+        }
+
+        public void showDiagnosticABS()
+        {
+            painel.Controls.Clear();
+            panelDiagABS panelAutoDiag = new panelDiagABS(painel);
+            painel.Visible = true;
+        }
+
+        public void showDiagnosticTS()
+        {
+            painel.Controls.Clear();
+            panelDiagTS panelAutoDiag = new panelDiagTS(painel);
+            painel.Visible = true;
+        }
+
+        public void showSensorsPress()
+        {
+            painel.Controls.Clear();
+            panelSensorsPress panelAbsSensorsPres = new panelSensorsPress(painel);
+            painel.Visible = true;
+        }
+
+        public void showActuator()
+        {
+            painel.Controls.Clear();
+            panelSensorsAct panelAbsSensorsAct = new panelSensorsAct(painel);
+            painel.Visible = true;
+        }
+        public void showReceita()
+        {
+            painel.Controls.Clear();
+            panelsReceita panelABSReceita= new panelsReceita(painel);
+            painel.Visible = true;
+        }
+        public void showAutoTest()
+        {
+            painel.Controls.Clear();
+            panelsAutoTest panelABSAutoTest= new panelsAutoTest(painel);
+            painel.Visible = true;
+        }
+        public void showSystemEixos()
+        {
+            painel.Controls.Clear();
+            panelSystemEixos panelABSSystemEixos = new panelSystemEixos(painel);
+            painel.Visible = true;
+        }
+
+        public void showLogs()
+        {
+            painel.Controls.Clear();
+            panelLog panelABSLogs = new panelLog(painel);           
+            painel.Visible = true;
+        }
+    }
+}
