@@ -8,6 +8,8 @@ using System;
 
 namespace EOL_Win
 {
+    public delegate void Callback(string menu);
+
     class ModelButton
     {
         public string _menu;

@@ -6,7 +6,7 @@
  * a new list and swaps it into the field, so a list returned earlier does not show later inserts.
  */
 using System.Collections.Generic;
-using System.Windows;
+using System.Windows.Forms;
 
 namespace EOL_Win
 {

@@ -19,7 +19,7 @@ namespace EOL_Win
     public class VersionVerification
     {
         private static readonly string currentVersion = Settings.Default.softwareVersion; // Ex: 1.0.0
-        private static readonly string versionUrl = "https://download.vendor-updates.example/EOLversion.json"; // JSON publicado no site
+        private static readonly string versionUrl = Settings.Default.versionUrl; // JSON publicado no site
 
         public VersionVerification()
         {

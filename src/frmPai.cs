@@ -15,7 +15,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using EOL_Win;
 using ABSK_ConfigWin;
-using EOL_Win.Models;
 
 
 namespace EOL_Win
@@ -126,7 +125,7 @@ namespace EOL_Win
             try
             {
                 System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
-                var reply = ping.Send("8.8.8.8", 1000); // Google DNS
+                var reply = ping.Send(EOL_Win.Properties.Settings.Default.pingHost, 1000); // Google DNS
                 return reply.Status == System.Net.NetworkInformation.IPStatus.Success;
             }
             catch

@@ -1568,7 +1568,7 @@ namespace EOL_Win
                 case 2:
                     this.speedTesting = false;
                     modelSingleton.getModel().StaticDetection();
-                    fault = modelSingleton.getModel().getFaultWheels();
+                    fault = modelSingleton.getModel().getFaultWheels()?.Length ?? 0;
                     this.tbxTerminal.Text += this.listLbls[0].Text = "Verificação Velocidade Finalizado com Sucesso\n";
                     this.stateSlaveMachin = 0;
 

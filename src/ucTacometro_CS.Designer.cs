@@ -1,6 +1,6 @@
 namespace EOL_Win
 {
-    partial class ucTacometro
+    partial class ucAnalogDisplay
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -135,7 +135,7 @@ namespace EOL_Win
             this.lblNome.Text = "Nome";
             this.lblNome.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // ucTacometro
+            // ucAnalogDisplay
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -153,7 +153,7 @@ namespace EOL_Win
             this.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.MaximumSize = new System.Drawing.Size(1067, 985);
             this.MinimumSize = new System.Drawing.Size(53, 49);
-            this.Name = "ucTacometro";
+            this.Name = "ucAnalogDisplay";
             this.Size = new System.Drawing.Size(1067, 985);
             this.Load += new System.EventHandler(this.Tacometro_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Tacometro_Paint);

@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace EOL_Win
 {
-    public partial class ucTacometro : UserControl
+    public partial class ucAnalogDisplay : UserControl
     {
         int valor_maximo = 12000;
         int valor_minimo = 0;
@@ -47,7 +47,7 @@ namespace EOL_Win
         /// </summary>
         readonly Label[] valor = new Label[17];
 
-        public ucTacometro()
+        public ucAnalogDisplay()
         {
             InitializeComponent();
             // Each layer is parented to the one below it, so its transparent pixels show that
@@ -405,6 +405,14 @@ namespace EOL_Win
         /// </summary>
         private void Tacometro_Paint(object sender, PaintEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Redraws every layer at the current size, as a resize does.
+        /// </summary>
+        public void Resize_AnalogDisplay()
+        {
+            Tacometro_Resize(this, EventArgs.Empty);
         }
 
         private void Tacometro_Resize(object sender, EventArgs e)
