@@ -17,6 +17,8 @@ python3 stubs/update_server.py stubs/EOLversion.json 8765 & server=$!
 python3 stubs/brake_unit.py "$unit" "$@" & device=$!
 trap 'kill $server $device 2>/dev/null' EXIT
 sleep 1
-run="mono $out/EOL_Win.exe"
+shim="$PWD/stubs/libptyioctl.so"
+cd "$out"
+run="mono EOL_Win.exe"
 [ -n "$DISPLAY" ] || run="xvfb-run -a $run"
-cd "$out" && LD_PRELOAD="$OLDPWD/stubs/libptyioctl.so" LANG=pt_BR.UTF-8 MONO_IOMAP=all $run < /dev/null
+LD_PRELOAD="$shim" LANG=pt_BR.UTF-8 MONO_IOMAP=all $run < /dev/null
