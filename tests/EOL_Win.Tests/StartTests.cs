@@ -1,5 +1,5 @@
+using System.Linq;
 using System.Windows.Forms;
-using EOL_Win;
 using Xunit;
 
 namespace EOL_Win.Tests
@@ -7,18 +7,15 @@ namespace EOL_Win.Tests
     public class StartTests
     {
         [Fact]
-        public void MainWindowShowsOnlyTheFirstMenuAtStart()
+        public void MainWindowShowsOnlyTheFirstMenuAndAsksForAPort()
         {
-            Local.PointSettingsHere();
-            using (var form = new frmPai())
+            using (var dialogs = new Dialogs(DialogResult.Cancel))
+            using (var form = App.Start())
             {
-                var first = (Button)form.Controls.Find("btnMenu0", true)[0];
-                Assert.Equal("Dispositivos", first.Text);
-                Assert.True(first.Enabled);
-                for (int i = 1; i < 5; i++)
-                {
-                    Assert.False(((Button)form.Controls.Find("btnMenu" + i, true)[0]).Enabled);
-                }
+                var menus = App.All<Button>(form).Where(b => b.Name.StartsWith("btnMenu")).ToList();
+                Assert.Equal(new[] { "Dispositivos" }, menus.Where(b => b.Visible).Select(b => b.Text));
+                Assert.Equal(5, menus.Count);
+                Assert.Contains(dialogs.Seen, s => s.StartsWith("Porta COM"));
             }
         }
     }

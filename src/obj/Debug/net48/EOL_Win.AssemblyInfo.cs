@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+dd529fe1738f85fe10f0d598bb8afc7ca9da42ec")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+514328a30faf69cd8f958aba5519afc3aee1dbcc")]
 [assembly: System.Reflection.AssemblyProductAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyTitleAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

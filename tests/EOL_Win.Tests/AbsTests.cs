@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EOL_Win.Tests
+{
+    public class AbsTests
+    {
+        private static frmPai StartWithAbs(BrakeUnit unit, string variant = "4S/3M")
+        {
+            var form = App.Start(unit.Port);
+            App.Open(form, "Dispositivos", "Modelos");
+            App.Find<ComboBox>(form, c => c.Name == "cbxModels").SelectedItem = "ABS";
+            App.Find<ComboBox>(form, c => c.Name == "cbxABS").SelectedItem = variant;
+            App.Click(form, "Iniciar Comunicação");
+            return form;
+        }
+
+        private static object[] Column(frmPai form)
+        {
+            var grid = App.All<DataGridView>(form).First(g => g.Visible);
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
+        }
+
+        [Fact]
+        public void ModelChoiceShowsItsMenusAndConnects()
+        {
+            using (var unit = new BrakeUnit("ABS", "--model 2S/2M"))
+            using (var dialogs = new Dialogs())
+            using (var form = App.Start(unit.Port))
+            {
+                App.Open(form, "Dispositivos", "Modelos");
+                App.Click(form, "Iniciar Comunicação");
+                Assert.Contains(dialogs.Seen, s => s.Contains("Selecione o tipo e modelo de Dispositivo"));
+
+                App.Find<ComboBox>(form, c => c.Name == "cbxModels").SelectedItem = "ABS";
+                App.Find<ComboBox>(form, c => c.Name == "cbxABS").SelectedItem = "2S/2M";
+                Assert.True(App.Find<Button>(form, b => b.Text == "Sensores").Visible);
+                App.Click(form, "Iniciar Comunicação");
+                Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
+                Assert.Equal("2S/2M", ModelSingleton.Instance.getModel().getNameDevice());
+            }
+        }
+
+        [Fact]
+        public void AbsModeloShowsTheUnitsValues()
+        {
+            using (var unit = new BrakeUnit("ABS", "--voltage 24.4"))
+            using (var form = StartWithAbs(unit))
+            {
+                App.Click(form, "ABS MODELO");
+                var values = Column(form);
+                Assert.Equal("4S/3M", values[0]);
+                Assert.Equal("24.4".Replace(".", ","), values[2]);
+                Assert.Equal("1000", values[3]);
+                App.Click(form, "Coletar Parametros");
+                Assert.Equal("4S/3M", Column(form)[0]);
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EOL_Win.Properties;
+
+namespace EOL_Win.Tests
+{
+    /// <summary>
+    /// The program as Program.Main builds it, driven through its own buttons and boxes.
+    /// </summary>
+    static class App
+    {
+        public const string VersionUrl = "http://127.0.0.1:18765/EOLversion.json";
+
+        /// <summary>
+        /// Points the update check's ping and version URL at this machine, then builds frmPai and
+        /// shows it with the given port saved as the last one.
+        /// </summary>
+        public static frmPai Start(string lastPort = "")
+        {
+            Settings.Default["pingHost"] = "127.0.0.1";
+            Settings.Default["versionUrl"] = VersionUrl;
+            Settings.Default.lastComPort = lastPort;
+            Settings.Default.lastFileOpen = "";
+            var form = new frmPai();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            return All<T>(root).First(match);
+        }
+
+        public static System.Collections.Generic.IEnumerable<T> All<T>(Control root) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is T t) { yield return t; }
+                foreach (T inner in All<T>(c)) { yield return inner; }
+            }
+        }
+
+        /// <summary>
+        /// Clicks the visible button with that caption, as the user does.
+        /// </summary>
+        public static void Click(Control root, string text)
+        {
+            var button = Find<Button>(root, b => b.Text == text && b.Visible);
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Opens a menu entry of the left column, then its submenu entry.
+        /// </summary>
+        public static void Open(frmPai form, string menu, string submenu)
+        {
+            Click(form, menu);
+            Click(form, submenu);
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace EOL_Win.Tests
+{
+    /// <summary>
+    /// Answers the modal boxes a screen opens on the test's thread: a WinForms timer, which ticks
+    /// inside the box's own message loop, records each box's caption and message and closes it
+    /// with the next answer (or the last one again).
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        private readonly Timer timer = new Timer { Interval = 50 };
+        private readonly DialogResult[] answers;
+
+        public Dialogs(params DialogResult[] answers)
+        {
+            this.answers = answers.Length > 0 ? answers : new[] { DialogResult.OK };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    string text = f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(f) as string)
+                        .FirstOrDefault(v => !string.IsNullOrEmpty(v) && v != f.Text);
+                    Seen.Add(f.Text + ": " + text);
+                    f.DialogResult = answers.Length > 0 ? answers[Math.Min(Seen.Count - 1, answers.Length - 1)] : DialogResult.OK;
+                    f.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
