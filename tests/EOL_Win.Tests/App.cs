@@ -17,12 +17,14 @@ namespace EOL_Win.Tests
         /// Points the update check's ping and version URL at this machine, then builds frmPai and
         /// shows it with the given port saved as the last one.
         /// </summary>
-        public static frmPai Start(string lastPort = "")
+        public static frmPai Start(string lastPort = "", string lastFile = "")
         {
+            // A new process starts with an empty model holder.
+            typeof(ModelSingleton).GetField("_model", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new ModelButton());
             Settings.Default["pingHost"] = "127.0.0.1";
             Settings.Default["versionUrl"] = VersionUrl;
-            Settings.Default.lastComPort = lastPort;
-            Settings.Default.lastFileOpen = "";
+            if (lastPort != null) { Settings.Default.lastComPort = lastPort; }
+            Settings.Default.lastFileOpen = lastFile;
             var form = new frmPai();
             form.Show();
             Application.DoEvents();
@@ -49,7 +51,46 @@ namespace EOL_Win.Tests
         public static void Click(Control root, string text)
         {
             var button = Find<Button>(root, b => b.Text == text && b.Visible);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+            try
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Chooses a device model on Dispositivos > Modelos, as the user does, without connecting.
+        /// </summary>
+        public static void ChooseModel(frmPai form, string type, string variant)
+        {
+            Open(form, "Dispositivos", "Modelos");
+            Find<ComboBox>(form, c => c.Name == "cbxModels").SelectedItem = type;
+            Find<ComboBox>(form, c => c.Name == (type == "ABS" ? "cbxABS" : "cbxTS")).SelectedItem = variant;
+        }
+
+        /// <summary>
+        /// Runs the window's message loop for a while, for timers and awaited work.
+        /// </summary>
+        public static void Wait(int ms, Func<bool> until = null)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end && (until == null || !until()))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Clicks an entry of the menu strip at the top.
+        /// </summary>
+        public static void Menu(frmPai form, string item)
+        {
+            ((ToolStripMenuItem)typeof(frmPai).GetField(item, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
             Application.DoEvents();
         }
 

@@ -14,6 +14,8 @@ namespace EOL_Win.Tests
     sealed class Dialogs : IDisposable
     {
         public readonly List<string> Seen = new List<string>();
+        /// <summary>Names typed, in turn, into the file dialogs that open.</summary>
+        public readonly Queue<string> Files = new Queue<string>();
         private readonly Timer timer = new Timer { Interval = 50 };
         private readonly DialogResult[] answers;
 
@@ -28,6 +30,13 @@ namespace EOL_Win.Tests
                         .Where(fi => fi.FieldType == typeof(string)).Select(fi => fi.GetValue(f) as string)
                         .FirstOrDefault(v => !string.IsNullOrEmpty(v) && v != f.Text);
                     Seen.Add(f.Text + ": " + text);
+                    var accept = App.All<Button>(f).FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                    if (accept != null && Files.Count > 0)
+                    {
+                        App.All<ComboBox>(f).Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = Files.Dequeue();
+                        accept.PerformClick();
+                        continue;
+                    }
                     f.DialogResult = answers.Length > 0 ? answers[Math.Min(Seen.Count - 1, answers.Length - 1)] : DialogResult.OK;
                     f.Close();
                 }
