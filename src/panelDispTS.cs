@@ -217,13 +217,13 @@ namespace EOL_Win
                             }
                             break;
                         // Version cells join prefixes and numbers; for example, BiosVersion 3 and
-                        // HardwareVersion 1 give "B3H1". They are built even without a connection,
-                        // from whatever the model holds.
+                        // HardwareVersion 1 give "B3H1". They are built even without a connection, from
+                        // whatever the model holds; a version not yet read is left out.
                         case 12:
-                            listDGV[a].Rows[b].Cells[0].Value = "B" + modelSingleton.getModel().BiosVersion.ToString() + "H" + modelSingleton.getModel().HardwareVersion.ToString();
+                            listDGV[a].Rows[b].Cells[0].Value = "B" + modelSingleton.getModel().BiosVersion + "H" + modelSingleton.getModel().HardwareVersion;
                             break;
                         case 13:
-                            listDGV[a].Rows[b].Cells[0].Value = "B" + modelSingleton.getModel().BootloaderVersion.ToString() + "A" + modelSingleton.getModel().ApplicationVersion.ToString();
+                            listDGV[a].Rows[b].Cells[0].Value = "B" + modelSingleton.getModel().BootloaderVersion + "A" + modelSingleton.getModel().ApplicationVersion;
                             break;
                         case 14:
                             if (modelSingleton.getModel().GetStatusCommunication())
@@ -484,8 +484,8 @@ namespace EOL_Win
                 listDGV[0].Rows[11].Cells[0].Value = "";
             }
             // Uses the same "B…H…" and "B…A…" formats as rows 12 and 13 in listValues.
-            listDGV[0].Rows[12].Cells[0].Value = "B" + modelSingleton.getModel().BiosVersion.ToString() + "H" + modelSingleton.getModel().HardwareVersion.ToString();
-            listDGV[0].Rows[13].Cells[0].Value = "B" + modelSingleton.getModel().BootloaderVersion.ToString() + "A" + modelSingleton.getModel().ApplicationVersion.ToString();
+            listDGV[0].Rows[12].Cells[0].Value = "B" + modelSingleton.getModel().BiosVersion + "H" + modelSingleton.getModel().HardwareVersion;
+            listDGV[0].Rows[13].Cells[0].Value = "B" + modelSingleton.getModel().BootloaderVersion + "A" + modelSingleton.getModel().ApplicationVersion;
         }
 
         /// <summary>

@@ -417,27 +417,32 @@ namespace EOL_Win
 
         private void Tacometro_Resize(object sender, EventArgs e)
         {
-            // Each assignment that changes the size raises Resize again before this call
-            // continues. The nested call sees values already clamped, so it ends the recursion.
-            if (Width > 800)
+            // A docked gauge keeps the size its parent's layout gives it: resizing it here
+            // would start that layout again, which under Mono never settles.
+            if (Dock != DockStyle.Fill)
             {
-                Width = 800;
+                // Each assignment that changes the size raises Resize again before this call
+                // continues. The nested call sees values already clamped, so it ends the recursion.
+                if (Width > 800)
+                {
+                    Width = 800;
+                }
+                else if (Width < 40)
+                {
+                    Width = 40;
+                }
+                if (Height > 800)
+                {
+                    Height = 800;
+                }
+                else if (Height < 40)
+                {
+                    Height = 40;
+                }
+                // The clamped height wins. A 600x500 resize becomes 500x500.
+                Width = Height;
+                Height = Width;
             }
-            else if (Width < 40)
-            {
-                Width = 40;
-            }
-            if (Height > 800)
-            {
-                Height = 800;
-            }
-            else if (Height < 40)
-            {
-                Height = 40;
-            }
-            // The clamped height wins. A 600x500 resize becomes 500x500.
-            Width = Height;
-            Height = Width;
             pbxArco.Width = pbxPonteiro.Width = pbxDiv.Width = pbValores.Width = Width;
             pbxArco.Height = pbxPonteiro.Height = pbxDiv.Height = pbValores.Height = Height;
             DesenhaArco(infLim, supLim);

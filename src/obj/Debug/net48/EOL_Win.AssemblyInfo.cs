@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+9b18a185c83326914143f896595cbf5b615bffd3")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+eeedfe7d49fc560f6564290c2c0e6f4db0658b54")]
 [assembly: System.Reflection.AssemblyProductAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyTitleAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -1,0 +1,94 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EOL_Win.Tests
+{
+    /// <summary>
+    /// The jobs that talk to the unit, each through its screen, against the brake unit stand-in.
+    /// </summary>
+    public class DeviceJobsTests
+    {
+        internal static frmPai Connect(BrakeUnit unit, string type, string variant)
+        {
+            var form = App.Start(unit.Port);
+            App.ChooseModel(form, type, variant);
+            App.Click(form, "Iniciar Comunicação");
+            Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
+            return form;
+        }
+
+        internal static object[] Column(Control root, int grid = 0, int column = 0)
+        {
+            var g = App.All<DataGridView>(root).Where(d => d.Visible).ElementAt(grid);
+            return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToArray();
+        }
+
+        [Fact]
+        public void TsModeloShowsTheUnitsConfiguration()
+        {
+            using (var unit = new BrakeUnit("TS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "TS", "TS"))
+            {
+                App.Click(form, "TS MODELO");
+                App.Click(form, "Coletar Parâmetros");
+                var values = Column(form).Select(v => v?.ToString()).ToArray();
+                Assert.Equal("Fabricante", values[0]);
+                Assert.Equal("SN000123", values[1]);
+                Assert.Contains("12000", values);
+                Assert.Empty(dialogs.Seen);
+            }
+        }
+
+        [Fact]
+        public void SpeedGaugesFollowTheWheels()
+        {
+            using (var unit = new BrakeUnit("ABS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "ABS", "4S/3M"))
+            {
+                App.Open(form, "Sensores", "Velocidade");
+                App.Wait(1500);
+                var gauges = App.All<ucAnalogDisplay>(form).ToList();
+                Assert.Equal(4, gauges.Count);
+                Assert.All(gauges, g => Assert.InRange(g.Leitura_atual, 16, 24));
+            }
+        }
+
+        [Fact]
+        public void DiagnosticReadsAndClearsTheFaults()
+        {
+            using (var unit = new BrakeUnit("ABS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "ABS", "4S/3M"))
+            {
+                App.Open(form, "Diagnostico", "ABS");
+                App.Click(form, "Ler Erros");
+                Assert.Equal(new object[] { (byte)1, (byte)0, (byte)0, (byte)2 }, Column(form));
+                App.Click(form, "Limpar Erros");
+                App.Click(form, "Ler Erros");
+                Assert.All(Column(form), v => Assert.Equal((byte)0, v));
+                Assert.Equal((byte)0, Column(form, 1)[0]);
+            }
+        }
+
+        /// <summary>
+        /// Sistema Eixos draws ReadIMU's values on charts, which Mono's DataVisualization cannot
+        /// build (NotImplementedException): its tick's read is taken on the connected model.
+        /// </summary>
+        [Fact]
+        public void SistemaEixosReadsTheImu()
+        {
+            using (var unit = new BrakeUnit("TS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "TS", "TS"))
+            {
+                var model = ModelSingleton.Instance.getModel();
+                Assert.True(model.ReadIMU());
+                Assert.Equal(1.0f, model.AclGravity, 3);
+                Assert.True(model.GyroCounter > 0);
+            }
+        }
+    }
+}
