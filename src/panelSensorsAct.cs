@@ -429,7 +429,8 @@ namespace EOL_Win
                 this.listBtns[1].Text = txtBtnsABS[1] = "Desativar Auto";
                 this.click = true;
                 this.listPicBox[0].Image = ResizeImage(Resources.LuzAcesa, 90, 90);
-                modelSingleton.getModel().setLampOn();
+                // The auto button (n = 1) hands the lamp back to the unit; the lamp button forces it on.
+                if (n == 1) modelSingleton.getModel().setLampAuto(); else modelSingleton.getModel().setLampOn();
             }
             else
             {

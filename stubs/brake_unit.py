@@ -7,7 +7,8 @@ return. A frame is format byte (0x80 | payload length), target, source, payload,
 the bytes before it, mod 256); frames with a bad checksum, format byte or address get no answer.
 Every reply is computed from the request and the unit's state: written values read back, cleared
 faults stay cleared, wheel speeds change while it runs. Services other than the unlock and the
-keep-alive are refused until the seed/key handshake has succeeded.
+keep-alive are refused until the seed/key handshake has succeeded. Each change of the unit's
+state (lamp, valves, brake, faults, written values) is printed on stdout.
 
     python3 stubs/brake_unit.py ABS|TS [--link /dev/ttyUSB0] [--model 2S/2M|4S/2M|4S/3M]
                                        [--voltage 24.0]
@@ -37,6 +38,10 @@ def u16le(v):
 
 def u32le(v):
     return [(int(v) >> s) & 0xFF for s in (0, 8, 16, 24)]
+
+
+def say(event):
+    print(event, flush=True)
 
 
 class Unit:
@@ -107,6 +112,7 @@ class AbsUnit(Unit):
             speeds += [0] * (12 - len(speeds))
             return [0x61, 0x14] + speeds
         if sid == 0x31 and len(p) == 5 and p[2] in (0x10, 0x01) + ((0x02,) if self.model_id == 0x43 else ()):
+            say("valve %02X" % p[2])
             return [0x71, 0x01, p[2], 0x01, 0x01]
         if sid == 0x96:
             # the count's low byte, then its bits 16-23 and 24-31
@@ -114,19 +120,24 @@ class AbsUnit(Unit):
             return [0x96, c & 0xFF, (c >> 16) & 0xFF, (c >> 24) & 0xFF]
         if sid == 0x76 and len(p) == 2:
             self.radius_mm = ((p[1] >> 4) * 10 + (p[1] & 0x0F)) * 10
+            say("radius %d" % self.radius_mm)
             return [0x76, p[1]]
         if p == [0x33]:
             self.radius_mm, self.lamp = 500, "auto"
+            say("factory reset")
             return [0x33]
         if p in ([0x30, 0x01, 0x07, 0xFF], [0x30, 0x01, 0x07, 0x00]):
             self.lamp = "on" if p[3] else "off"
+            say("lamp " + self.lamp)
             return [0x70] + p[1:]
         if p == [0x30, 0x01, 0x00]:
             self.lamp = "auto"
+            say("lamp auto")
             return [0x70, 0x01, 0x00]
         if p == [0x14, 0xFF, 0xFF]:
             self.wheel_faults = [[0] * 4 for _ in range(4)]
             self.valve_faults = self.eeprom_faults = self.power_faults = 0
+            say("faults cleared")
             return [0x54, 0xFF, 0xFF]
         return [0x7F, sid, 0x12]
 
@@ -183,6 +194,7 @@ class TsUnit(Unit):
         if p[0] == 0x99:
             return [0x42, self.voltage_raw] + [0] * 21
         if p[0] == 0x31 and len(p) == 5 and p[2] in (4, 5):
+            say("valve %02X" % p[2])
             return [0x71, 0x01, p[2], 0x01, 0x01]
         if p[0] in (0xA7, 0xA8, 0xA9, 0xB5):
             return list(self.texts[p[0]].encode("ascii"))
@@ -210,6 +222,7 @@ class TsUnit(Unit):
             pass  # everything written is already what the unit reads back
         else:
             return [0x12]
+        say("write " + " ".join("%02X" % b for b in p))
         return [0x00]
 
 

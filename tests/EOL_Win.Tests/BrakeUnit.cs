@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -13,6 +14,7 @@ namespace EOL_Win.Tests
         private static int next = 40;
         public readonly string Port;
         private readonly Process process;
+        private readonly List<string> events = new List<string>();
 
         public BrakeUnit(string unit, string args = "")
         {
@@ -25,7 +27,23 @@ namespace EOL_Win.Tests
                 RedirectStandardOutput = true
             });
             process.StandardOutput.ReadLine();
+            new System.Threading.Thread(() =>
+            {
+                string line;
+                while ((line = process.StandardOutput.ReadLine()) != null) { lock (events) { events.Add(line); } }
+            }) { IsBackground = true }.Start();
             ModelSingleton.nameCOM = Port;
+        }
+
+        /// <summary>
+        /// Whether the unit reports that state change within the time, the window's loop running
+        /// meanwhile.
+        /// </summary>
+        public bool Saw(string change, int ms = 3000)
+        {
+            Func<bool> seen = () => { lock (events) { return events.Contains(change); } };
+            App.Wait(ms, seen);
+            return seen();
         }
 
         public void Dispose()

@@ -90,5 +90,43 @@ namespace EOL_Win.Tests
                 Assert.True(model.GyroCounter > 0);
             }
         }
+    
+        [Fact]
+        public void ActuatorsDriveTheAbsLampValvesAndReset()
+        {
+            using (var unit = new BrakeUnit("ABS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "ABS", "4S/3M"))
+            {
+                App.Open(form, "Sensores", "Atuadores");
+                App.Click(form, "Ligar Lampada");
+                Assert.True(unit.Saw("lamp on"));
+                App.Click(form, "Desligar Lampada");
+                Assert.True(unit.Saw("lamp off"));
+                App.Click(form, "Lampada Auto");
+                Assert.True(unit.Saw("lamp auto"));
+                App.Click(form, "Teste Moduladora Esquerda");
+                Assert.True(unit.Saw("valve 10"));
+                App.Click(form, "Teste Moduladora Externa");
+                Assert.True(unit.Saw("valve 02"));
+                App.Click(form, "Reset");
+                Assert.True(unit.Saw("factory reset"));
+            }
+        }
+
+        [Fact]
+        public void BrakeTestBrakesAndReleases()
+        {
+            using (var unit = new BrakeUnit("TS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "TS", "TS"))
+            {
+                App.Open(form, "Sensores", "Teste de Freio");
+                App.Click(form, "Frear");
+                Assert.True(unit.Saw("write C1 01 02"));
+                Assert.True(unit.Saw("write C0 01 28"));
+                Assert.True(unit.Saw("write C0 01 00", 5000));
+            }
+        }
     }
 }

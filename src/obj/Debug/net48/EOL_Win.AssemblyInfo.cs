@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+eeedfe7d49fc560f6564290c2c0e6f4db0658b54")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+81e77e7500d02a3338763ca086281cc5208fc1e9")]
 [assembly: System.Reflection.AssemblyProductAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyTitleAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
