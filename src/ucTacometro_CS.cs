@@ -390,7 +390,7 @@ namespace EOL_Win
                 lblNumero.ForeColor = fonte_D;
             // Same mapping as the scale. With max 12000, a reading of 6000 gives 342+107 = 449
             // degrees (just left of top), and 12000 gives 342 degrees.
-            double posicaoRad = (342 + (215 * (valor_maximo - valor_atual) / valor_maximo)) * Math.PI / 180;
+            double posicaoRad = (342 + (215 * (valor_maximo - valor_atual) / Math.Max(valor_maximo, 1))) * Math.PI / 180;
             DesenhaPonteiro(Width * 820 / 1600, Width / 2, Height / 2, posicaoRad);
             // The AutoSize label changes width with the digit count. Re-anchoring its right edge
             // to lblFundo's right edge keeps short readings such as "100" aligned with the

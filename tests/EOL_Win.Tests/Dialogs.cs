@@ -8,8 +8,8 @@ namespace EOL_Win.Tests
 {
     /// <summary>
     /// Answers the modal boxes a screen opens on the test's thread: a WinForms timer, which ticks
-    /// inside the box's own message loop, records each box's caption and message and closes it
-    /// with the next answer (or the last one again).
+    /// inside the box's own message loop, records each box's caption and message and presses the
+    /// button of the next answer (or the last one again).
     /// </summary>
     sealed class Dialogs : IDisposable
     {
@@ -37,8 +37,12 @@ namespace EOL_Win.Tests
                         accept.PerformClick();
                         continue;
                     }
-                    f.DialogResult = answers.Length > 0 ? answers[Math.Min(Seen.Count - 1, answers.Length - 1)] : DialogResult.OK;
-                    f.Close();
+                    // Yes stands for the box's affirmative button (Yes or OK), No for its negative one.
+                    var answer = this.answers[Math.Min(Seen.Count - 1, this.answers.Length - 1)];
+                    var names = answer == DialogResult.Yes ? new[] { "Yes", "OK" } : answer == DialogResult.No ? new[] { "No", "Cancel", "OK" } : new[] { answer.ToString(), "OK" };
+                    var button = names.Select(n => App.All<Button>(f).FirstOrDefault(b => b.Text == n)).FirstOrDefault(b => b != null);
+                    if (button != null) { button.PerformClick(); }
+                    else { f.DialogResult = answer; f.Close(); }
                 }
             };
             timer.Start();
