@@ -96,7 +96,9 @@ class AbsUnit(Unit):
             key = (p[2] << 24) | (p[3] << 16) | (p[4] << 8) | p[5]
             if self.seed is not None and key == self.key(self.seed):
                 self.unlocked = True
+                say("unlocked")
                 return [0x67, 0x02, 0x34]
+            say("key refused")
             return [0x7F, 0x27, 0x35]
         if sid == 0x3E:
             return [0x7E]
@@ -173,6 +175,7 @@ class TsUnit(Unit):
         if cmd == [0x81, 0x03] and len(p) == 6:
             key = p[2] | (p[3] << 8) | (p[4] << 16) | (p[5] << 24)
             self.unlocked = self.seed is not None and key == self.key(self.seed)
+            say("unlocked" if self.unlocked else "key refused")
             return [0x00 if self.unlocked else 0x01]
         if cmd == [0x82, 0x03]:
             return [0x00]

@@ -13,7 +13,8 @@ namespace EOL_Win.Tests
     {
         private static int next = 40;
         public readonly string Port;
-        private readonly Process process;
+        private readonly string arguments;
+        private Process process;
         private readonly List<string> events = new List<string>();
 
         public BrakeUnit(string unit, string args = "")
@@ -21,18 +22,39 @@ namespace EOL_Win.Tests
             Port = "/dev/ttyUSB" + (next++);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "brake_unit.py"))) { dir = Path.GetDirectoryName(dir.TrimEnd('/')); }
-            process = Process.Start(new ProcessStartInfo("python3", $"{Path.Combine(dir, "stubs", "brake_unit.py")} {unit} --link {Port} {args}")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            process.StandardOutput.ReadLine();
+            arguments = $"{Path.Combine(dir, "stubs", "brake_unit.py")} {unit} --link {Port} {args}";
+            Start();
+            ModelSingleton.nameCOM = Port;
+        }
+
+        private void Start()
+        {
+            process = Process.Start(new ProcessStartInfo("python3", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            var output = process.StandardOutput;
+            output.ReadLine();
             new System.Threading.Thread(() =>
             {
                 string line;
-                while ((line = process.StandardOutput.ReadLine()) != null) { lock (events) { events.Add(line); } }
+                while ((line = output.ReadLine()) != null) { lock (events) { events.Add(line); } }
             }) { IsBackground = true }.Start();
-            ModelSingleton.nameCOM = Port;
+        }
+
+        private void Stop()
+        {
+            process.Kill();
+            process.WaitForExit();
+            if (File.Exists(Port)) { File.Delete(Port); }
+        }
+
+        /// <summary>
+        /// The link drops: the unit goes away and comes back on a new pseudo terminal, in its
+        /// start state, under the same port name.
+        /// </summary>
+        public void Restart()
+        {
+            Stop();
+            lock (events) { events.Clear(); }
+            Start();
         }
 
         /// <summary>
@@ -51,9 +73,7 @@ namespace EOL_Win.Tests
             // What the program does when the user leaves a device (panelDispModels.CBX_Click).
             ModelSingleton.Instance.getModel().disconnect();
             ModelSingleton.Instance.getModel().endABSCom();
-            process.Kill();
-            process.WaitForExit();
-            if (File.Exists(Port)) { File.Delete(Port); }
+            Stop();
         }
     }
 }

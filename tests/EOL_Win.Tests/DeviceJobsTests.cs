@@ -128,5 +128,62 @@ namespace EOL_Win.Tests
                 Assert.True(unit.Saw("write C0 01 00", 5000));
             }
         }
+    
+        [Fact]
+        public void GravarParametrosWritesTheRecipeToTheTs()
+        {
+            using (var unit = new BrakeUnit("TS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "TS", "TS"))
+            {
+                var recipe = RecipeSingleton.Instance.getRecipe();
+                App.Open(form, "Teste EOL", "Parametrização");
+                recipe.Nchassis.SetLabelCheck = "9BW000TEST";
+                recipe.Manufacturer.SetLabelCheck = "ACME";
+                recipe.ChassisInfo = "Graneleiro";
+                App.Click(form, "Gravar Parâmetros");
+                Assert.Contains(dialogs.Seen, s => s.Contains("Parâmetros gravados com sucesso"));
+                Assert.True(unit.Saw("write A5 01 41 43 4D 45"));
+                Assert.True(unit.Saw("write BA 02"));
+                var model = ModelSingleton.Instance.getModel();
+                Assert.True(model.ReadConfigs());
+                Assert.Equal("ACME", model.Manufacturer);
+                Assert.Equal("Graneleiro", model.Chassi);
+            }
+        }
+
+        [Fact]
+        public void SpeedScreenReconnectsWhenTheTsLinkDrops()
+        {
+            using (var unit = new BrakeUnit("TS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "TS", "TS"))
+            {
+                App.Open(form, "Sensores", "Velocidade");
+                unit.Restart();
+                Assert.True(unit.Saw("unlocked", 10000));
+                App.Wait(500);
+                Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
+                Assert.True(ModelSingleton.Instance.getModel().ReadVariables());
+            }
+        }
+
+        [Fact]
+        public void AbsReconnectsOnItsOwnLink()
+        {
+            using (var unit = new BrakeUnit("ABS"))
+            using (var dialogs = new Dialogs())
+            using (var form = Connect(unit, "ABS", "4S/3M"))
+            {
+                var model = ModelSingleton.Instance.getModel();
+                model.disconnect();
+                model.endABSCom();
+                unit.Restart();
+                model.connect();
+                Assert.True(unit.Saw("unlocked"));
+                Assert.True(model.GetStatusCommunication());
+                Assert.Equal("4S/3M", model.getNameDevice());
+            }
+        }
     }
 }
