@@ -2,7 +2,8 @@
  * Connects the generic device model used by the test screens to a RaltenorABS module reached over
  * an ASCII serial link. connect builds the link on ModelSingleton.nameCOM at 115200 baud, creates
  * the module object once, starts communication and runs a first static detection. Voltage and
- * wheel radius rerun static detection, while fault counts, name and odometer read the last result.
+ * wheel radius rerun static detection, while fault counts and name read the last result and the
+ * odometer is requested from the module.
  * Wheel speeds come from dynamic detection. Most methods return zero, false or empty before
  * connect; the fault readers and DynamicDetection need connect to have run first.
  */
@@ -237,6 +238,7 @@ namespace EOL_Win
             // Needs a finished static detection, but the odometer itself is read from the module,
             // not from the detection result.
             if (raltenorAbs == null || raltenorAbs.staticDetection == null) return 0;
+            raltenorAbs.RequestOdometer();
             return raltenorAbs.odometerKM;
         }
 

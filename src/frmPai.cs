@@ -247,6 +247,7 @@ namespace EOL_Win
             for (int i = 0; i < submenuButtons.Count; i++){
                 pnlSubMenu.Controls.Remove(submenuButtons[i]);
             }
+            submenuButtons.Clear();
 
             // cur becomes the index of the menu whose caption equals botao.
             for (cur = 0; cur < menus.Count; cur++)
@@ -367,7 +368,7 @@ namespace EOL_Win
             }
 
             // An ABS model has no axle view, so the "Sistema Eixos" entry is hidden.
-            if((modelSingleton.getModel().DeviceModelName != null) && (modelSingleton.getModel().DeviceModelName.Equals("ABS")) && (submenuButtons[2].Text.Equals("Sistema Eixos")))
+            if((modelSingleton.getModel().DeviceModelName != null) && (modelSingleton.getModel().DeviceModelName.Equals("ABS")) && (submenuButtons.Count > 2) && (submenuButtons[2].Text.Equals("Sistema Eixos")))
             {
                 submenuButtons[2].Enabled = false;
                 submenuButtons[2].Visible = false;

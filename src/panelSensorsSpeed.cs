@@ -32,6 +32,7 @@ namespace EOL_Win
         /// tick restores.
         /// </summary>
         static Timer tmrCommunication = new Timer();
+        static EventHandler communicationTick;
         static bool timerStarted = false;
         static bool timerStatus = false;
 
@@ -73,7 +74,7 @@ namespace EOL_Win
             if (!timerStarted)
             {
                 tmrCommunication.Enabled = true;
-                tmrCommunication.Tick += new EventHandler(timer_communication);
+                tmrCommunication.Tick += communicationTick = new EventHandler(timer_communication);
                 timerStatus = true;
                 timerStarted = true;
                 count++;
@@ -108,6 +109,7 @@ namespace EOL_Win
         public static void stopTimer()
         {
             tmrCommunication.Enabled = false;
+            tmrCommunication.Tick -= communicationTick;
             timerStarted = false;
             timerStatus = false;
         }

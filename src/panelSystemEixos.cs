@@ -35,6 +35,7 @@ namespace EOL_Win
         /// touch controls directly.
         /// </summary>
         private static System.Windows.Forms.Timer tmrAct = new System.Windows.Forms.Timer();
+        private static EventHandler actTick;
         /// <summary>
         /// timerStarted guards the one-time start and handler attachment in the constructor;
         /// timerStatus is the value a successful tick writes back into Enabled.
@@ -73,7 +74,7 @@ namespace EOL_Win
             if (!timerStarted)
             {
                 tmrAct.Enabled = true;
-                tmrAct.Tick += new EventHandler(TmrAct_Tick);
+                tmrAct.Tick += actTick = new EventHandler(TmrAct_Tick);
                 timerStatus = true;
                 timerStarted = true;
             }
@@ -91,12 +92,13 @@ namespace EOL_Win
         }
 
         /// <summary>
-        /// Clears all three flags together, so the next panel constructed enables the timer and
-        /// attaches its handler again.
+        /// Clears all three flags together and takes the panel's handler off, so the next panel
+        /// constructed enables the timer and attaches its own handler.
         /// </summary>
         public static void stopTimer()
         {
             tmrAct.Enabled = timerStarted = timerStatus = false;
+            tmrAct.Tick -= actTick;
         }
 
         private void TmrAct_Tick(object sender, EventArgs e)

@@ -38,6 +38,10 @@ namespace EOL_Win
         /// </summary>
         private static Timer tmrAutoTest = new System.Windows.Forms.Timer();
         /// <summary>
+        /// The Tick handler now attached to tmrAutoTest, which stopTimer takes off again.
+        /// </summary>
+        private static EventHandler autoTestTick;
+        /// <summary>
         /// Guards the one-time handler attachment in the constructor. stopTimer clears it, so the
         /// next panel built after a finished run attaches its own handler to the shared timer.
         /// </summary>
@@ -230,7 +234,7 @@ namespace EOL_Win
             // panel.
             if (timerStarted == false)
             {
-                tmrAutoTest.Tick += new System.EventHandler(this.tmrAutoTest_Tick);
+                tmrAutoTest.Tick += autoTestTick = new System.EventHandler(this.tmrAutoTest_Tick);
                 tmrAutoTest.Enabled = false;
                 // One-second ticks supply the seconds count used for both the elapsed time and the
                 // speed countdown.
@@ -255,12 +259,13 @@ namespace EOL_Win
         }
 
         /// <summary>
-        /// Stops both shared timers and clears timerStarted, so the next constructed panel
-        /// re-attaches its tick handler. The final step of both sequences calls it.
+        /// Stops both shared timers, takes this panel's tick handler off and clears timerStarted,
+        /// so the next constructed panel attaches its own. The final step of both sequences calls it.
         /// </summary>
         public static void stopTimer()
         {
             tmrAutoTest.Enabled = false;
+            tmrAutoTest.Tick -= autoTestTick;
             tmrTimeExecution.Enabled = false;
             timerStarted = false;
         }

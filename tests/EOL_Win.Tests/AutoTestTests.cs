@@ -83,5 +83,22 @@ namespace EOL_Win.Tests
                 Assert.DoesNotContain(App.All<Button>(form), b => b.Text == "Salvar" && b.Visible);
             }
         }
+    
+        [Fact]
+        public void ASecondVisitRunsTheSequenceOnce()
+        {
+            using (var unit = new BrakeUnit("ABS"))
+            using (var dialogs = new Dialogs(DialogResult.Yes))
+            using (var form = DeviceJobsTests.Connect(unit, "ABS", "4S/3M"))
+            {
+                Recipe(28);
+                App.Open(form, "Teste EOL", "Teste");
+                App.Click(form, "Parametrização");
+                App.Click(form, "Teste");
+                App.Click(form, "Iniciar Teste");
+                App.Wait(60000, () => App.All<Button>(form).Any(b => b.Text == "Salvar" && b.Visible));
+                Assert.Single(dialogs.Seen, s => s.Contains("A lâmpada Ligou?"));
+            }
+        }
     }
 }

@@ -49,6 +49,8 @@ namespace EOL_Win.Tests
             using (var form = Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Sensores", "Velocidade");
+                App.Click(form, "Atuadores");
+                App.Click(form, "Velocidade");
                 App.Wait(1500);
                 var gauges = App.All<ucAnalogDisplay>(form).ToList();
                 Assert.Equal(4, gauges.Count);

@@ -18,5 +18,22 @@ namespace EOL_Win.Tests
                 Assert.Contains(dialogs.Seen, s => s.StartsWith("Porta COM"));
             }
         }
+    
+        [Fact]
+        public void EachMenuShowsOnlyItsOwnEntriesForTheModel()
+        {
+            using (var dialogs = new Dialogs())
+            using (var form = App.Start(lastPort: null))
+            {
+                App.ChooseModel(form, "TS", "TS");
+                App.Click(form, "Sensores");
+                App.Click(form, "Diagnostico");
+                var shown = App.All<Button>(form).Where(b => b.Name.StartsWith("btnSubMenu") && b.Visible).Select(b => b.Text);
+                Assert.Empty(shown);
+                App.Click(form, "Sensores");
+                shown = App.All<Button>(form).Where(b => b.Name.StartsWith("btnSubMenu") && b.Visible).Select(b => b.Text);
+                Assert.Equal(new[] { "Velocidade", "Teste de Freio", "Sistema Eixos" }, shown.OrderBy(t => t == "Velocidade" ? 0 : t == "Teste de Freio" ? 1 : 2));
+            }
+        }
     }
 }

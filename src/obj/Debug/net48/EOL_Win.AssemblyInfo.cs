@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+b97d7702a1ee275bcc0627a9a50bc2e3ce9be502")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+08ae407f8d92ec9818758a92f0fc0d000cc97b42")]
 [assembly: System.Reflection.AssemblyProductAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyTitleAttribute("EOL_Win")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
