@@ -125,7 +125,7 @@ namespace EOL_Win
             try
             {
                 System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
-                var reply = ping.Send(EOL_Win.Properties.Settings.Default.pingHost, 1000); // Google DNS
+                var reply = ping.Send(EOL_Win.Properties.Settings.Default.pingHost, 1000); // padrão: 8.8.8.8 (Google DNS)
                 return reply.Status == System.Net.NetworkInformation.IPStatus.Success;
             }
             catch
