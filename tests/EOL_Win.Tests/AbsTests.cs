@@ -6,22 +6,6 @@ namespace EOL_Win.Tests
 {
     public class AbsTests
     {
-        private static frmPai StartWithAbs(BrakeUnit unit, string variant = "4S/3M")
-        {
-            var form = App.Start(unit.Port);
-            App.Open(form, "Dispositivos", "Modelos");
-            App.Find<ComboBox>(form, c => c.Name == "cbxModels").SelectedItem = "ABS";
-            App.Find<ComboBox>(form, c => c.Name == "cbxABS").SelectedItem = variant;
-            App.Click(form, "Iniciar Comunicação");
-            return form;
-        }
-
-        private static object[] Column(frmPai form)
-        {
-            var grid = App.All<DataGridView>(form).First(g => g.Visible);
-            return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
-        }
-
         [Fact]
         public void ModelChoiceShowsItsMenusAndConnects()
         {
@@ -46,16 +30,16 @@ namespace EOL_Win.Tests
         public void AbsModeloShowsTheUnitsValues()
         {
             using (var unit = new BrakeUnit("ABS", "--voltage 24.4"))
-            using (var form = StartWithAbs(unit))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Click(form, "ABS MODELO");
-                var values = Column(form);
+                var values = App.Column(form);
                 Assert.Equal("4S/3M", values[0]);
                 Assert.Equal("6573,6", values[1]);
                 Assert.Equal("24.4".Replace(".", ","), values[2]);
                 Assert.Equal("1000", values[3]);
                 App.Click(form, "Coletar Parametros");
-                Assert.Equal("4S/3M", Column(form)[0]);
+                Assert.Equal("4S/3M", App.Column(form)[0]);
             }
         }
     }

@@ -73,6 +73,28 @@ namespace EOL_Win.Tests
         }
 
         /// <summary>
+        /// Starts the program with the unit's port saved, chooses the model and presses
+        /// "Iniciar Comunicação".
+        /// </summary>
+        public static frmPai Connect(BrakeUnit unit, string type, string variant)
+        {
+            var form = Start(unit.Port);
+            ChooseModel(form, type, variant);
+            Click(form, "Iniciar Comunicação");
+            Xunit.Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
+            return form;
+        }
+
+        /// <summary>
+        /// The values of one column of a visible grid.
+        /// </summary>
+        public static object[] Column(Control root, int grid = 0, int column = 0)
+        {
+            var g = All<DataGridView>(root).Where(d => d.Visible).ElementAt(grid);
+            return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToArray();
+        }
+
+        /// <summary>
         /// Runs the window's message loop for a while, for timers and awaited work.
         /// </summary>
         public static void Wait(int ms, Func<bool> until = null)

@@ -34,7 +34,7 @@ namespace EOL_Win.Tests
 
         private static bool Run(BrakeUnit unit, string type, string variant, int voltageMax, Dialogs dialogs)
         {
-            using (var form = DeviceJobsTests.Connect(unit, type, variant))
+            using (var form = App.Connect(unit, type, variant))
             {
                 var recipe = Recipe(voltageMax);
                 App.Open(form, "Teste EOL", "Teste");
@@ -74,7 +74,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
-            using (var form = DeviceJobsTests.Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Teste EOL", "Teste");
                 App.Click(form, "Iniciar Teste");
@@ -89,7 +89,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs(DialogResult.Yes))
-            using (var form = DeviceJobsTests.Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 Recipe(28);
                 App.Open(form, "Teste EOL", "Teste");

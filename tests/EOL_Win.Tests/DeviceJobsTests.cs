@@ -9,31 +9,16 @@ namespace EOL_Win.Tests
     /// </summary>
     public class DeviceJobsTests
     {
-        internal static frmPai Connect(BrakeUnit unit, string type, string variant)
-        {
-            var form = App.Start(unit.Port);
-            App.ChooseModel(form, type, variant);
-            App.Click(form, "Iniciar Comunicação");
-            Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
-            return form;
-        }
-
-        internal static object[] Column(Control root, int grid = 0, int column = 0)
-        {
-            var g = App.All<DataGridView>(root).Where(d => d.Visible).ElementAt(grid);
-            return g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToArray();
-        }
-
         [Fact]
         public void TsModeloShowsTheUnitsConfiguration()
         {
             using (var unit = new BrakeUnit("TS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "TS", "TS"))
+            using (var form = App.Connect(unit, "TS", "TS"))
             {
                 App.Click(form, "TS MODELO");
                 App.Click(form, "Coletar Parâmetros");
-                var values = Column(form).Select(v => v?.ToString()).ToArray();
+                var values = App.Column(form).Select(v => v?.ToString()).ToArray();
                 Assert.Equal("Fabricante", values[0]);
                 Assert.Equal("SN000123", values[1]);
                 Assert.Contains("12000", values);
@@ -46,7 +31,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Sensores", "Velocidade");
                 App.Click(form, "Atuadores");
@@ -63,15 +48,15 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Diagnostico", "ABS");
                 App.Click(form, "Ler Erros");
-                Assert.Equal(new object[] { (byte)1, (byte)0, (byte)0, (byte)2 }, Column(form));
+                Assert.Equal(new object[] { (byte)1, (byte)0, (byte)0, (byte)2 }, App.Column(form));
                 App.Click(form, "Limpar Erros");
                 App.Click(form, "Ler Erros");
-                Assert.All(Column(form), v => Assert.Equal((byte)0, v));
-                Assert.Equal((byte)0, Column(form, 1)[0]);
+                Assert.All(App.Column(form), v => Assert.Equal((byte)0, v));
+                Assert.Equal((byte)0, App.Column(form, 1)[0]);
             }
         }
 
@@ -84,7 +69,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("TS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "TS", "TS"))
+            using (var form = App.Connect(unit, "TS", "TS"))
             {
                 var model = ModelSingleton.Instance.getModel();
                 Assert.True(model.ReadIMU());
@@ -98,7 +83,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Sensores", "Atuadores");
                 App.Click(form, "Ligar Lampada");
@@ -121,7 +106,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("TS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "TS", "TS"))
+            using (var form = App.Connect(unit, "TS", "TS"))
             {
                 App.Open(form, "Sensores", "Teste de Freio");
                 App.Click(form, "Frear");
@@ -136,7 +121,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("TS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "TS", "TS"))
+            using (var form = App.Connect(unit, "TS", "TS"))
             {
                 var recipe = RecipeSingleton.Instance.getRecipe();
                 App.Open(form, "Teste EOL", "Parametrização");
@@ -159,7 +144,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("TS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "TS", "TS"))
+            using (var form = App.Connect(unit, "TS", "TS"))
             {
                 App.Open(form, "Sensores", "Velocidade");
                 unit.Restart();
@@ -175,7 +160,7 @@ namespace EOL_Win.Tests
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
-            using (var form = Connect(unit, "ABS", "4S/3M"))
+            using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 var model = ModelSingleton.Instance.getModel();
                 model.disconnect();

@@ -40,6 +40,11 @@ namespace EOL_Win.Tests
             }
         }
 
+        private static ToolStripComboBox PortList(frmPai form)
+        {
+            return (ToolStripComboBox)typeof(frmPai).GetField("cbxPortCom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        }
+
         [Fact]
         public void SerialMenuPortIsListedAgainAtTheNextStart()
         {
@@ -49,7 +54,7 @@ namespace EOL_Win.Tests
                 using (var form = App.Start())
                 {
                     App.Menu(form, "serialToolStripMenuItem");
-                    var ports = (ToolStripComboBox)typeof(frmPai).GetField("cbxPortCom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                    var ports = PortList(form);
                     ModelSingleton.nameCOM = "";
                     ports.SelectedItem = unit.Port;
                     Assert.Equal(unit.Port, ModelSingleton.nameCOM);
@@ -57,7 +62,7 @@ namespace EOL_Win.Tests
                 dialogs.Seen.Clear();
                 using (var form = App.Start(lastPort: null))
                 {
-                    var ports = (ToolStripComboBox)typeof(frmPai).GetField("cbxPortCom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                    var ports = PortList(form);
                     Assert.Equal(unit.Port, ports.SelectedItem);
                     Assert.Empty(dialogs.Seen);
                 }
