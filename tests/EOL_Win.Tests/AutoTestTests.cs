@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -83,7 +85,7 @@ namespace EOL_Win.Tests
                 Assert.DoesNotContain(App.All<Button>(form), b => b.Text == "Salvar" && b.Visible);
             }
         }
-    
+
         [Fact]
         public void ASecondVisitRunsTheSequenceOnce()
         {
@@ -92,6 +94,7 @@ namespace EOL_Win.Tests
             using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 Recipe(28);
+                File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Pneus.pns"), "0;275;80;22,5;1011;\n");
                 App.Open(form, "Teste EOL", "Teste");
                 App.Click(form, "Parametrização");
                 App.Click(form, "Teste");
