@@ -269,6 +269,7 @@ namespace EOL_Win
                 listTach[indice].Enabled = true;
                 listTach[indice].Visible = false;
                 listTach[indice].Dock = DockStyle.Fill;
+                listTach[indice].BackColor = System.Drawing.Color.White;
                 listTach[indice].GaugeConfig(30, 0, 25, 5, System.Drawing.Color.Aqua,6);
                 listTach[indice].ConfiguraEscalaGauge(6, 30, 0, 0, txtLbl[indice], "km/h", System.Drawing.Color.Aqua, System.Drawing.Color.Aqua);
                 listTach[indice].AtualizaGauge(0);

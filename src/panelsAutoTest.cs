@@ -1056,6 +1056,7 @@ namespace EOL_Win
         public void configAnalogDisplay()
         {
             usTach.Dock = DockStyle.Fill;
+            usTach.BackColor = Color.White;
             // The left margin is a third of the panel's width at construction time; it does not
             // follow later resizing.
             usTach.Margin = new System.Windows.Forms.Padding(this.Width / 3, 20, 20, 10);

@@ -143,7 +143,7 @@ namespace EOL_Win
             }
             else if (modelSingleton.getModel().DeviceModelName.Equals("TS"))
             {
-                tlpRecursos.Controls.Add(listLbls[1], 1, 3);
+                tlpRecursos.Controls.Add(listLbls[1], 1, 2);
                 tlpRecursos.Controls.Add(listBtns[0], 1, 4);
             }
             // The grid goes into the 60% row for every model.
@@ -654,10 +654,10 @@ namespace EOL_Win
                     }
                     else if (type == "Modelo de Pneu") //Modelo Roda
                     {
-                        // Stores the chosen model name and its CSV diameter through ID.
-                        // ComboBox_SelectedIndexChanged has already updated ID while the list was
-                        // open, because it fires before the edit ends.
+                        // Stores the chosen model name and its CSV diameter through ID, taken
+                        // from the name in the cell as when the screen is built.
                         recipeSingleton.getRecipe().Model_Roda = (string)(listDGV[0].Rows[e.RowIndex].Cells[1].Value);
+                        ID = DGVCbxs.Items.IndexOf(recipeSingleton.getRecipe().Model_Roda);
                         recipeSingleton.getRecipe().D_Roda.SetValueCheck = mpcsv.WriteDiamVal(ID);
 
                     }
@@ -871,8 +871,7 @@ namespace EOL_Win
         }
         /// <summary>
         /// Focused skips selection changes made while the editor has no focus, such as during its
-        /// setup. Picking the third item sets ID to 2, which CellEndEdit then passes to
-        /// WriteDiamVal.
+        /// setup. Picking the third item sets ID to 2; CellEndEdit takes ID again from the cell.
         /// </summary>
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {

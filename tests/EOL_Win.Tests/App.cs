@@ -95,6 +95,17 @@ namespace EOL_Win.Tests
         }
 
         /// <summary>
+        /// Types a value into a cell and leaves it, which ends the edit.
+        /// </summary>
+        public static void EndEdit(DataGridView grid, int row, int column, object value)
+        {
+            grid.Rows[row].Cells[column].Value = value;
+            typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+            Application.DoEvents();
+        }
+
+        /// <summary>
         /// Runs the window's message loop for a while, for timers and awaited work.
         /// </summary>
         public static void Wait(int ms, Func<bool> until = null)

@@ -128,6 +128,9 @@ namespace EOL_Win.Tests
                 recipe.Nchassis.SetLabelCheck = "9BW000TEST";
                 recipe.Manufacturer.SetLabelCheck = "ACME";
                 recipe.ChassisInfo = "Graneleiro";
+                var grid = App.All<DataGridView>(form).First();
+                Assert.True(grid.Width > grid.Parent.Width / 2);
+                App.EndEdit(grid, 11, 1, "Pneumatica");
                 App.Click(form, "Gravar Parâmetros");
                 Assert.Contains(dialogs.Seen, s => s.Contains("Parâmetros gravados com sucesso"));
                 Assert.True(unit.Saw("write A5 01 41 43 4D 45"));
@@ -136,6 +139,7 @@ namespace EOL_Win.Tests
                 Assert.True(model.ReadConfigs());
                 Assert.Equal("ACME", model.Manufacturer);
                 Assert.Equal("Graneleiro", model.Chassi);
+                Assert.Equal(1, model.SuspType);
             }
         }
 

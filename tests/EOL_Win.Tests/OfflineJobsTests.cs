@@ -136,6 +136,24 @@ namespace EOL_Win.Tests
         }
 
         [Fact]
+        public void EachPickedTireModelStoresItsOwnDiameter()
+        {
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Pneus.pns"), "0;295;80;22,5;1043;\n1;385;65;22,5;1072;\n");
+            using (var dialogs = new Dialogs())
+            using (var form = App.Start(lastPort: null))
+            {
+                App.ChooseModel(form, "ABS", "4S/3M");
+                App.Open(form, "Teste EOL", "Parametrização");
+                var grid = App.All<DataGridView>(form).First();
+                // As under Mono, where the open list's selection does not reach the screen.
+                App.EndEdit(grid, 1, 1, "385/ 65R 22,5");
+                Assert.Equal(1072, RecipeSingleton.Instance.getRecipe().D_Roda.SetValueCheck);
+                App.EndEdit(grid, 1, 1, "295/ 80R 22,5");
+                Assert.Equal(1043, RecipeSingleton.Instance.getRecipe().D_Roda.SetValueCheck);
+            }
+        }
+
+        [Fact]
         public void ParametrizacaoWritesTheGridToTheRecipeAndRefusesAnEmptyCell()
         {
             using (var dialogs = new Dialogs())
@@ -146,27 +164,16 @@ namespace EOL_Win.Tests
                 var grid = App.All<DataGridView>(form).First();
                 var recipe = RecipeSingleton.Instance.getRecipe();
 
-                EndEdit(grid, 0, 1, 100);
-                EndEdit(grid, 2, 0, 22);
-                EndEdit(grid, 2, 2, 28);
+                App.EndEdit(grid, 0, 1, 100);
+                App.EndEdit(grid, 2, 0, 22);
+                App.EndEdit(grid, 2, 2, 28);
                 Assert.Equal(100, recipe.R_fonica.SetValueCheck);
                 Assert.Equal(22, recipe.Voltage.MinValueCheck);
                 Assert.Equal(28, recipe.Voltage.MaxValueCheck);
 
-                EndEdit(grid, 3, 2, DBNull.Value);
+                App.EndEdit(grid, 3, 2, DBNull.Value);
                 Assert.Contains(dialogs.Seen, s => s.Contains("Valor nulo ou inválido, Linha: 4, Coluna: 3"));
             }
-        }
-
-        /// <summary>
-        /// Types a value into a cell and leaves it, which ends the edit.
-        /// </summary>
-        private static void EndEdit(DataGridView grid, int row, int column, object value)
-        {
-            grid.Rows[row].Cells[column].Value = value;
-            typeof(DataGridView).GetMethod("OnCellEndEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
-            Application.DoEvents();
         }
 
         [Fact]
