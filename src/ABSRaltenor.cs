@@ -123,13 +123,16 @@ namespace EOL_Win
             try
             {
                 // The serial link is rebuilt only when none exists or the chosen port name changed
-                // since it was made; the module object is created only once.
+                // since it was made; the module object is created again with each new link, after
+                // the old one has ended its session and closed the old port.
                 if (asciiCOM == null)
                 {
                     asciiCOM = new ASCIISerialMessageSenderReceiver(ModelSingleton.nameCOM, 115200);
                     asciiCOM.Setup();
                 } else if (ModelSingleton.nameCOM != asciiCOM.GetPortCOM_Name())
                 {
+                    raltenorAbs?._endCommunication();
+                    raltenorAbs = null;
                     asciiCOM = new ASCIISerialMessageSenderReceiver(ModelSingleton.nameCOM, 115200);
                     asciiCOM.Setup();
                 }
@@ -176,9 +179,9 @@ namespace EOL_Win
             {
                 raltenorAbs.DynamicDetection();
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
-                System.Console.WriteLine();
+                System.Console.WriteLine(e);
                 return;
             }
         }

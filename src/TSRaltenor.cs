@@ -89,7 +89,7 @@ namespace EOL_Win
         public void Disposed()
         {
             raltenorTS.Disposed();
-            this.Disposed(); 
+            disconnect();
         }
          
         public override void connect()
@@ -106,10 +106,10 @@ namespace EOL_Win
             }
             catch (Exception ex)
             {
-                // Failures are only written to the console. If the port constructor or Setup
-                // throws, raltenorTS keeps its earlier value, which is null unless a connection
-                // was made before. If StartCommunication throws, raltenorTS is already set.
+                // Failures are only written to the console and leave raltenorTS null, so every
+                // guarded member reports no connection, as after disconnect.
                 Console.WriteLine(ex);
+                raltenorTS = null;
             }
         }
 

@@ -73,7 +73,7 @@ class AbsUnit(Unit):
         # per wheel: open circuit, short circuit, missing teeth, sensor clearance
         self.wheel_faults = [[1, 0, 2, 0], [0, 1, 0, 0], [0, 0, 0, 3], [2, 0, 0, 0]]
         self.valve_faults, self.eeprom_faults, self.power_faults = 1, 0, 1
-        self.odometer = 0x0100C8  # 0.1 km steps, sent as the unit lays them out (see 0x96)
+        self.odometer = 0x0101C8  # 0.1 km steps
 
     def open_service(self, p):
         return p[0] in (0x81, 0x27, 0x3E)
@@ -117,9 +117,9 @@ class AbsUnit(Unit):
             say("valve %02X" % p[2])
             return [0x71, 0x01, p[2], 0x01, 0x01]
         if sid == 0x96:
-            # the count's low byte, then its bits 16-23 and 24-31
+            # the count in three bytes, low byte first
             c = self.odometer
-            return [0x96, c & 0xFF, (c >> 16) & 0xFF, (c >> 24) & 0xFF]
+            return [0x96, c & 0xFF, (c >> 8) & 0xFF, (c >> 16) & 0xFF]
         if sid == 0x76 and len(p) == 2:
             self.radius_mm = ((p[1] >> 4) * 10 + (p[1] & 0x0F)) * 10
             say("radius %d" % self.radius_mm)

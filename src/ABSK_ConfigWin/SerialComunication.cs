@@ -10,6 +10,7 @@ using System;
 using System.Text;
 using System.IO.Ports;
 using System.Threading;
+using System.Runtime.CompilerServices;
 
 namespace ABSK_ConfigWin
 {
@@ -90,7 +91,7 @@ private string tString = string.Empty;
 
         /// <summary>
         /// Each flag picks between two settings: parity true gives Even, otherwise None; stopbits
-        /// true gives One, otherwise None; handshake true gives RequestToSend, otherwise None.
+        /// true gives One, otherwise Two; handshake true gives RequestToSend, otherwise None.
         /// SerialPort rejects a PortName change while open, so call this before StartComunication.
         /// </summary>
         public void ConfigSerialPort(string porta, int boudrate, byte databits, bool parity, bool rts, bool stopbits,
@@ -107,7 +108,7 @@ private string tString = string.Empty;
             else serialPort1.RtsEnable = false;
 
             if (stopbits) serialPort1.StopBits = StopBits.One;
-            else serialPort1.StopBits = StopBits.None;
+            else serialPort1.StopBits = StopBits.Two;
 
             if (handshake) serialPort1.Handshake = Handshake.RequestToSend;
             else serialPort1.Handshake = Handshake.None;
@@ -177,8 +178,8 @@ private string tString = string.Empty;
         }
 
         /// <summary>
-        /// Each event starts its own thread, so several reads can run at once and share the buffer
-        /// fields.
+        /// Each event starts its own thread; AdicionaTextoRecebido lets one of them at a time use
+        /// the buffer fields.
         /// </summary>
         private void DataReceivedHandler(object sender, SerialDataReceivedEventArgs e)
         {
@@ -193,6 +194,7 @@ private string tString = string.Empty;
         }
 
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void AdicionaTextoRecebido()
         {
             int count;
@@ -208,10 +210,10 @@ private string tString = string.Empty;
                 count = 0;
                 try {
                     // Read returns the number of bytes copied, which can be fewer than the array
-                    // length; a read error restarts the whole loop with a new array.
+                    // length; a read error, as from a closed port, ends this thread.
                     count = serialPort1.Read(buffer, 0, buffer.Length);
                 } catch {
-                    continue;
+                    return;
                 }
 
                 break;
@@ -231,7 +233,7 @@ private string tString = string.Empty;
                         if (tString.IndexOf((char)_terminator) > -1)
                         {
                             String _Command = tString.Substring(0, tString.IndexOf((char)_terminator));
-                            tString = tString.Substring(tString.IndexOf((char)_terminator));
+                            tString = tString.Substring(tString.IndexOf((char)_terminator) + 1);
                         }
                     }
 

@@ -35,7 +35,7 @@ namespace EOL_Win.Tests
                 App.Click(form, "ABS MODELO");
                 var values = App.Column(form);
                 Assert.Equal("4S/3M", values[0]);
-                Assert.Equal("6573,6", values[1]);
+                Assert.Equal("6599,2", values[1]);
                 Assert.Equal("24.4".Replace(".", ","), values[2]);
                 Assert.Equal("1000", values[3]);
                 App.Click(form, "Coletar Parametros");

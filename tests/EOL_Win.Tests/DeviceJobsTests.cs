@@ -160,7 +160,7 @@ namespace EOL_Win.Tests
         }
 
         [Fact]
-        public void AbsReconnectsOnItsOwnLink()
+        public void AbsReconnectsOnItsOwnLinkAndOnANewPort()
         {
             using (var unit = new BrakeUnit("ABS"))
             using (var dialogs = new Dialogs())
@@ -174,6 +174,12 @@ namespace EOL_Win.Tests
                 Assert.True(unit.Saw("unlocked"));
                 Assert.True(model.GetStatusCommunication());
                 Assert.Equal("4S/3M", model.getNameDevice());
+                using (var other = new BrakeUnit("ABS", "--model 2S/2M"))
+                {
+                    model.connect();
+                    Assert.True(other.Saw("unlocked"));
+                    Assert.Equal("2S/2M", model.getNameDevice());
+                }
             }
         }
     }

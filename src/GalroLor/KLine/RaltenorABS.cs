@@ -425,7 +425,7 @@ namespace GalroLor.KLine
 
             // Extract the odometer
 
-            uint odometer = receivedMessage.Payload[1] | (uint)receivedMessage.Payload[2] << 16 | (uint)receivedMessage.Payload[3] << 24;
+            uint odometer = receivedMessage.Payload[1] | (uint)receivedMessage.Payload[2] << 8 | (uint)receivedMessage.Payload[3] << 16;
 
             // The assembled count is scaled by 0.1. With payload byte 1 at 200 and bytes 2 and 3
             // at zero, the count is 200 and odometerKM becomes 20.0.
@@ -482,7 +482,12 @@ namespace GalroLor.KLine
             _communicationTimer.Enabled = false;
             Boolean first_status = FactoryResetRaw1Step();
 
-            if (!first_status) { Console.WriteLine("First step failed. Returning..."); return false; }
+            if (!first_status)
+            {
+                Console.WriteLine("First step failed. Returning...");
+                if (_isCommunicationStarted) { _communicationTimer.Enabled = true; }
+                return false;
+            }
 
             Boolean second_status = FactoryResetRaw1Step();
             if (_isCommunicationStarted) { _communicationTimer.Enabled = true; }

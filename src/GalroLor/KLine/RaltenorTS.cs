@@ -115,7 +115,8 @@ namespace GalroLor.KLine
         /// </summary>
         public void Disposed()
         {
-            Disposed();
+            _communicationTimer.Elapsed -= _communicationTimer_Elapsed;
+            _communicationTimer.Dispose();
         }
         /// <summary>
         /// Ends the communication.
