@@ -123,11 +123,11 @@ namespace EOL_Win
             else
             {
                 MessageBox.Show("Modelo já existe");
-                // Remove drops the first entry equal to each value; diameter stays as before
+                // RemoveAt drops the last entry, the one just added; diameter stays as before
                 // because temp was copied without the new value.
-                width.Remove(w);
-                profile.Remove(p);
-                rim.Remove(r);
+                width.RemoveAt(width.Count - 1);
+                profile.RemoveAt(profile.Count - 1);
+                rim.RemoveAt(rim.Count - 1);
             }
             diameter = temp;
             return diameter;

@@ -167,10 +167,12 @@ namespace EOL_Win
 
         private void mountLayout()
         {
-            for (var i = 0; i < txtlbl.Length; i++) tlpRecursos.Controls.Add(listlbl[0], 0, 1);
+            for (var i = 0; i < txtlbl.Length; i++) tlpRecursos.Controls.Add(listlbl[i], 0, i + 1);
             try
             {
-                for (var i = 0; i < nameCbx.Length; i++) tlpRecursos.Controls.Add(listCbxCOM[i], 1, 1);
+                // Each setting's shown box sits beside its label.
+                var shown = new[] { listCbxCOM[0], listCbxBps[1], listCbxBdd[2], listCbxPar[3], listCbxBdp[4], listCbxCdf[5] };
+                for (var i = 0; i < nameCbx.Length; i++) tlpRecursos.Controls.Add(shown[i], 1, i + 1);
             }
             catch
             {
@@ -251,10 +253,10 @@ namespace EOL_Win
             catch
             {
                 // Any exception while building the boxes, including one from reading the first
-                // port name, ends here: the user is told no COM port was found, and the form is
-                // asked to close.
+                // port name, ends here: the user is told no COM port was found, and the form
+                // closes as soon as it is shown.
                 MessageBox.Show("Não foi encontrado nenhuma porta COM no dispositivo");
-                Close();
+                Load += (s, e) => Close();
             }
 
             // Only the box at index 0, the one matching Porta COM, receives the port names as

@@ -122,11 +122,12 @@ namespace EOL_Win
                             break;
                     }
                     break;
-                // The TS case ignores DeviceName and always selects the first real TS variant,
-                // index 1.
+                // The TS variant is selected by DeviceName, read before the type change replaces
+                // the model.
                 case "TS":
+                    string tsName = modelSingleton.getModel().DeviceName;
                     listCbxs[0].SelectedIndex = 2;
-                    listCbxs[2].SelectedIndex = 1;
+                    listCbxs[2].SelectedItem = tsName;
                     break;
                 default:
                     break;
@@ -306,6 +307,9 @@ namespace EOL_Win
             modelSingleton.setModel(new DispModels());
             recipeSingleton.setRecipe(new RecipeJson());
             Properties.Settings.Default.Save();
+            // The model of the selection still shown is built again, for a click that keeps the
+            // same item raises no selection event.
+            CBX_SelectedIndexChanged(sender, e);
 
         }
 
@@ -470,8 +474,8 @@ namespace EOL_Win
                         this.listCbxs[i].Enabled = false;
                         this.listCbxs[i].Visible = false;
 
-                        // "TS" and "TS ABS" map to different model classes, and only the "TS" case
-                        // copies DeviceName into the recipe.
+                        // "TS" and "TS ABS" map to different model classes, and each copies its
+                        // DeviceName into the recipe.
                         string tmp = this.listCbxs[2].GetItemText(this.listCbxs[2].SelectedItem);
 
                             if (tmp == "Modelo")
@@ -482,7 +486,10 @@ namespace EOL_Win
                                 recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
                             }
                             else if (tmp == "TS ABS")
+                            {
                                 modelSingleton.setModel(new TSABSModel());
+                                recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
+                            }
 
                         // The type name is written as the literal "TS", whichever TS variant was
                         // chosen.
@@ -869,12 +876,13 @@ namespace EOL_Win
             }
             catch (Exception err)
             {
-                // If reading the recipe or computing the value throws, the radius falls back to 0,
-                // and 0 is still sent below.
-                radius = (float)0;
+                // If reading the recipe or computing the value throws, nothing is sent.
+                return false;
             }
 
-            // The method's result is whatever SetRadius reports for the sent byte.
+            // A radius that does not fit in the sent byte is not sent either; otherwise the
+            // method's result is whatever SetRadius reports for the sent byte.
+            if (!(radius >= 0 && radius <= 255)) return false;
             return modelSingleton.getModel().SetRadius((byte)radius);
         }
     }

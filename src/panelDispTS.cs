@@ -482,6 +482,7 @@ namespace EOL_Win
             {
                 listDGV[0].Rows[10].Cells[0].Value = "";
                 listDGV[0].Rows[11].Cells[0].Value = "";
+                listDGV[0].Rows[14].Cells[0].Value = "";
             }
             // Uses the same "B…H…" and "B…A…" formats as rows 12 and 13 in listValues.
             listDGV[0].Rows[12].Cells[0].Value = "B" + modelSingleton.getModel().BiosVersion + "H" + modelSingleton.getModel().HardwareVersion;
@@ -521,12 +522,12 @@ namespace EOL_Win
             }
             catch
             {
-                // Any exception while reading the recipe or dividing leaves the value at 0, which
-                // is still sent.
-                DriveRollerHeight = 0;
+                // Any exception while reading the recipe or dividing sends nothing.
+                return false;
             }
 
-            // Write value to Fonica
+            // Write value to Fonica, when it fits in the sent byte
+            if (!(DriveRollerHeight >= 0 && DriveRollerHeight <= 255)) return false;
             return modelSingleton.getModel().SetRadius((byte)DriveRollerHeight);
         }
 

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -212,13 +213,15 @@ namespace EOL_Win
             //Calcula o diametro e grava o novo modelo
             if (w != 0 && p != 0 && r != 0)
             {
+                int count = tireSingleton.getTire().diameter.Count;
                 tireSingleton.getTire().insertDiam();
 
-                // insertDiam adds to the diameter collection, so Last() takes the value just
-                // computed for these inputs.
+                // insertDiam adds to the diameter collection unless the model already exists, so
+                // Last() takes the value just computed for these inputs, and a repeated model is
+                // not written.
                 int dim = tireSingleton.getTire().diameter.Last();
 
-                mpcsv.WriteFullFile(w, p, r, dim);
+                if (tireSingleton.getTire().diameter.Count > count) mpcsv.WriteFullFile(w, p, r, dim);
             }
             tireSingleton.getTire().tireADD = true;
             
@@ -226,23 +229,24 @@ namespace EOL_Win
 
         private void setDiamValues()
         {
-            // The switch maps each box index to its setter. TryParse leaves 0 when the text is
-            // empty or not a number under the current culture, so an emptied width box becomes 0
-            // and blocks the save.
+            CultureInfo comma = new CultureInfo("pt-BR");
+            // The switch maps each box index to its setter. TryParse reads ',' as the decimal
+            // mark, the one KeyPress lets through, and leaves 0 when the text is empty or not a
+            // number, so an emptied width box becomes 0 and blocks the save.
             for (int c = 0; c < listWheels.Count; c++)
             {
                 switch (c)
                 {
                     case 0:
-                        double.TryParse(listWheels[0].Text, out double w);
+                        double.TryParse(listWheels[0].Text, NumberStyles.Number, comma, out double w);
                         calcDiam.setWidth(w);
                         break;
                     case 1:
-                        double.TryParse(listWheels[1].Text, out double p);
+                        double.TryParse(listWheels[1].Text, NumberStyles.Number, comma, out double p);
                         calcDiam.setProfile(p);
                         break;
                     case 2:
-                        double.TryParse(listWheels[2].Text, out double r);
+                        double.TryParse(listWheels[2].Text, NumberStyles.Number, comma, out double r);
                         calcDiam.setRim(r);
                         break;
                     default:

@@ -1,8 +1,8 @@
 /*
  * Shows one screen at a time in a shared container panel. Each show method empties the panel,
- * builds the requested screen, whose constructor fills the panel with its own controls, and makes
- * the panel visible. The screen object is held only in a local variable, so the controls in the
- * panel carry the screen from then on.
+ * disposing the old screen's controls, builds the requested screen, whose constructor fills the
+ * panel with its own controls, and makes the panel visible. The screen object is held only in a
+ * local variable, so the controls in the panel carry the screen from then on.
  */
 using System;
 using System.Windows.Forms;
@@ -26,9 +26,11 @@ namespace EOL_Win
 
         public void clearAndDisposeControls()
         {
+            Control[] old = new Control[painel.Controls.Count];
+            painel.Controls.CopyTo(old, 0);
             this.painel.Controls.Clear();
 
-            foreach (Control c in painel.Controls)
+            foreach (Control c in old)
             {
                 IDisposable d = c as IDisposable;
 
@@ -40,7 +42,7 @@ namespace EOL_Win
         }
         public void showDispositivosModelos()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDispModels devices = new panelDispModels(this.painel);
             painel.Visible = true;
 
@@ -52,7 +54,7 @@ namespace EOL_Win
         /// </summary>
         public void showSensorsSpeed()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelSensorsSpeed sensors = new panelSensorsSpeed(this.painel);
             painel.Visible = true;
         }
@@ -64,7 +66,7 @@ namespace EOL_Win
 
         public void showParametersABS()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDispABS panelABS = new panelDispABS(painel);
             painel.Visible = true;
 
@@ -72,7 +74,7 @@ namespace EOL_Win
 
         public void showParametersTS()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDispTS panelTS = new panelDispTS(painel);
             painel.Visible = true;
 
@@ -80,7 +82,7 @@ namespace EOL_Win
 
         public void showParametersTSABS()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDispTSABS panel = new panelDispTSABS(painel);
             painel.Visible = true;
 
@@ -88,53 +90,53 @@ namespace EOL_Win
 
         public void showDiagnosticABS()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDiagABS panelAutoDiag = new panelDiagABS(painel);
             painel.Visible = true;
         }
 
         public void showDiagnosticTS()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelDiagTS panelAutoDiag = new panelDiagTS(painel);
             painel.Visible = true;
         }
 
         public void showSensorsPress()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelSensorsPress panelAbsSensorsPres = new panelSensorsPress(painel);
             painel.Visible = true;
         }
 
         public void showActuator()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelSensorsAct panelAbsSensorsAct = new panelSensorsAct(painel);
             painel.Visible = true;
         }
         public void showReceita()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelsReceita panelABSReceita= new panelsReceita(painel);
             painel.Visible = true;
         }
         public void showAutoTest()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelsAutoTest panelABSAutoTest= new panelsAutoTest(painel);
             painel.Visible = true;
         }
         public void showSystemEixos()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelSystemEixos panelABSSystemEixos = new panelSystemEixos(painel);
             painel.Visible = true;
         }
 
         public void showLogs()
         {
-            painel.Controls.Clear();
+            clearAndDisposeControls();
             panelLog panelABSLogs = new panelLog(painel);           
             painel.Visible = true;
         }

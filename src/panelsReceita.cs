@@ -637,11 +637,12 @@ namespace EOL_Win
 
                     else if (type == DispModels.TestTypeStr[2]) //PRESSURE
                     {
-                        if ((listDGV[0].Rows[e.RowIndex].Cells[0].Value.ToString()) != "")
+                        // This row starts empty, so a cell never filled holds null.
+                        if (Convert.ToString(listDGV[0].Rows[e.RowIndex].Cells[0].Value) != "")
                             recipeSingleton.getRecipe().Pressure.MinValueCheck = (int)listDGV[0].Rows[e.RowIndex].Cells[0].Value;
                         else MessageBox.Show(string.Format("Valor nulo ou inválido, Linha: {0}, Coluna: {1} ", e.RowIndex + 1, 1), "ERRO!!");
 
-                        if ((listDGV[0].Rows[e.RowIndex].Cells[2].Value.ToString()) != "")
+                        if (Convert.ToString(listDGV[0].Rows[e.RowIndex].Cells[2].Value) != "")
                             recipeSingleton.getRecipe().Pressure.MaxValueCheck = (int)listDGV[0].Rows[e.RowIndex].Cells[2].Value;
                         else MessageBox.Show(string.Format("Valor nulo ou inválido, Linha: {0}, Coluna: {1} ", e.RowIndex + 1, 3), "ERRO!!");
                     }
@@ -766,7 +767,8 @@ namespace EOL_Win
         /// </summary>
         private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.Value != null)
+            // Header cells raise this too, with row index -1, and have no row to look up.
+            if (e.Value != null && e.RowIndex >= 0)
             {
                 string txtValue = listDGV[0].Rows[e.RowIndex].HeaderCell.Value?.ToString();// Convert the value to a string
                 // These texts must equal the DispModels.TSTestTypeStr headers exactly; a row whose

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,8 +20,11 @@ namespace EOL_Win.Tests
                 Assert.Contains(dialogs.Seen, s => s.Contains("Selecione o tipo e modelo de Dispositivo"));
 
                 App.Find<ComboBox>(form, c => c.Name == "cbxModels").SelectedItem = "ABS";
-                App.Find<ComboBox>(form, c => c.Name == "cbxABS").SelectedItem = "2S/2M";
+                var variant = App.Find<ComboBox>(form, c => c.Name == "cbxABS");
+                variant.SelectedItem = "2S/2M";
                 Assert.True(App.Find<Button>(form, b => b.Text == "Sensores").Visible);
+                // A click on the combo that keeps its item still leaves that model chosen.
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(variant, new object[] { EventArgs.Empty });
                 App.Click(form, "Iniciar Comunicação");
                 Assert.True(ModelSingleton.Instance.getModel().GetStatusCommunication());
                 Assert.Equal("2S/2M", ModelSingleton.Instance.getModel().getNameDevice());

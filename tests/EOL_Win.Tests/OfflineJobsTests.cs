@@ -126,6 +126,20 @@ namespace EOL_Win.Tests
                 App.Click(tire, "Criar Modelo");
                 Assert.Contains(dialogs.Seen, s => s.Contains("Modelo Adicionado!"));
                 Assert.Equal(new[] { "0;275;80;22,5;1011;" }, File.ReadAllLines(pns));
+                boxes[0].Text = "295";
+                App.Click(tire, "Criar Modelo");
+                boxes[0].Text = "275";
+                App.Click(tire, "Criar Modelo");
+                Assert.Contains(dialogs.Seen, s => s.Contains("Modelo já existe"));
+                Assert.Equal(new[] { "0;275;80;22,5;1011;", "1;295;80;22,5;1043;" }, File.ReadAllLines(pns));
+
+                // The comma typed for the decimal mark is read as one whatever the culture.
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+                boxes[0].Text = "315";
+                App.Click(tire, "Criar Modelo");
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                Assert.Equal("2;315;80;22.5;1075;", File.ReadAllLines(pns)[2]);
                 tire.Close();
 
                 App.ChooseModel(form, "ABS", "4S/3M");

@@ -26,10 +26,14 @@ namespace EOL_Win.Tests
             using (var form = App.Start(lastPort: null))
             {
                 App.ChooseModel(form, "TS", "TS");
+                var modelScreen = App.Find<ComboBox>(form, c => c.Name == "cbxModels");
                 App.Click(form, "Sensores");
                 App.Click(form, "Diagnostico");
                 var shown = App.All<Button>(form).Where(b => b.Name.StartsWith("btnSubMenu") && b.Visible).Select(b => b.Text);
                 Assert.Empty(shown);
+                App.Click(form, "Teste EOL");
+                App.Click(form, "Parametrização");
+                Assert.True(modelScreen.IsDisposed);
                 App.Click(form, "Sensores");
                 shown = App.All<Button>(form).Where(b => b.Name.StartsWith("btnSubMenu") && b.Visible).Select(b => b.Text);
                 Assert.Equal(new[] { "Velocidade", "Teste de Freio", "Sistema Eixos" }, shown.OrderBy(t => t == "Velocidade" ? 0 : t == "Teste de Freio" ? 1 : 2));
