@@ -537,25 +537,25 @@ namespace EOL_Win
             }
         }
         /// <summary>
-        /// Rows are packed from the top. Marks 0 and 1 always take rows 0 and 1. Marks 2, 3 and 4
-        /// each take the next free row only when Voltage, Speed or Valves is offered. The overall
-        /// result row follows the last row placed. With only Speed offered, mark 3 lands in row 2
-        /// and the result in row 3.
+        /// Rows are packed from the top. Marks 0 (parameters) and 2 (position) are always placed,
+        /// as TSparams always sets them. Marks 1, 3 and 4 each take the next free row only when
+        /// Voltage, Speed or Valves is offered. The overall result row follows the last row
+        /// placed. With only Speed offered, mark 3 lands in row 2 and the result in row 3.
         /// </summary>
         private void mountTS(int i)
         {
             micropanel02.Controls.Add(listSimbols[0], 1, i);
             micropanel02.Controls.Add(lbllistTest[0], 0, i);
             i++;
-            micropanel02.Controls.Add(listSimbols[1], 1, i);
-            micropanel02.Controls.Add(lbllistTest[1], 0, i);
-            i++;
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Voltage))
             {
-                micropanel02.Controls.Add(listSimbols[2], 1, i);
-                micropanel02.Controls.Add(lbllistTest[2], 0, i);
+                micropanel02.Controls.Add(listSimbols[1], 1, i);
+                micropanel02.Controls.Add(lbllistTest[1], 0, i);
                 i++;
             }
+            micropanel02.Controls.Add(listSimbols[2], 1, i);
+            micropanel02.Controls.Add(lbllistTest[2], 0, i);
+            i++;
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Speed))
             {
                 micropanel02.Controls.Add(listSimbols[3], 1, i);

@@ -310,7 +310,7 @@ namespace EOL_Win
 
         /// <summary>
         /// Runs one braking cycle: applies force 40 at once, then after 3 s drives the force back
-        /// to 0 and restores the label. Each press creates its own timer, so presses within 3 s
+        /// to 0, retrying every 3 s until the unit reports 0, and restores the label. Each press creates its own timer, so presses within 3 s
         /// each schedule their own release.
         /// </summary>
         private void Btn_Send(object snd, EventArgs ea)
@@ -323,26 +323,24 @@ namespace EOL_Win
             {
                 System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer();
                 tmr.Interval = 3000;
-                tmr.Start();
                 this.listLbl[0].Text = "Realizando Frenagem...";
                 // Both valve calls and the force command are sent right away; only the release
                 // waits for the timer.
                 modelSingleton.getModel().PlusValveAct(2);
                 modelSingleton.getModel().MinusValveAct(2);
                 modelSingleton.getModel().BreakForce(Convert.ToByte(40));
-                // The handler is attached after Start, which is fine because a Windows Forms timer
-                // ticks on the UI thread only after this method returns.
+                // The timer starts only once the calls above went through, so a failed call leaves
+                // no timer running.
                 tmr.Tick += (sender, e) =>
                 {
+                    // Sends the zero-force command once per tick until the model reports 0, so the
+                    // window keeps responding while it waits.
+                    modelSingleton.getModel().BreakForce(Convert.ToByte(0));
+                    if (modelSingleton.getModel().GetBreakForce() != 0) return;
                     tmr.Stop();
-                    // Repeats the zero-force command until the model reports 0; this loop runs on
-                    // the UI thread, so the window does not respond while it waits.
-                    do
-                    {
-                        modelSingleton.getModel().BreakForce(Convert.ToByte(0));
-                    } while (modelSingleton.getModel().GetBreakForce() != 0);
                     this.listLbl[0].Text = "Botão de freio";
                 };
+                tmr.Start();
             }
             catch (Exception erro)
             {
@@ -447,13 +445,15 @@ namespace EOL_Win
         /// <summary>
         /// Runs Lamp_Sw and then puts the other button back to black with its default caption.
         /// Trace: Lamp pressed with click false gives lamp on, button 0 yellow "Desligar Lampada",
-        /// and button 1 back to "Lampada Auto". Pressing Auto next finds click true, so Lamp_Sw
-        /// takes its "off" branch and switches the lamp off.
+        /// and button 1 back to "Lampada Auto". Pressing Auto next clears click first, as the
+        /// other button was the active one, so Lamp_Sw takes its "on" branch and sets auto mode.
         /// </summary>
         private void switch_Btns(int n)
         {
             if (n < 1)
             {
+                // An active auto button leaves the lamp button off, so its press turns the lamp on.
+                if (this.listBtns[1].Text == "Desativar Auto") this.click = false;
                 Lamp_Sw(n);
                 this.listBtns[1].Text = txtBtnsABS[1] = "Lampada Auto";
                 this.listBtns[1].BackColor = Color.FromArgb(255, 0, 0, 0);
@@ -461,6 +461,7 @@ namespace EOL_Win
             }
             else
             {
+                if (this.listBtns[0].Text == "Desligar Lampada") this.click = false;
                 Lamp_Sw(n);
                 this.listBtns[0].Text = txtBtnsABS[0] = "Ligar Lampada";
                 this.listBtns[0].BackColor = Color.FromArgb(255, 0, 0, 0);

@@ -27,9 +27,8 @@ namespace EOL_Win
         private List<Label> listLbls;
         private List<ucAnalogDisplay> listTach;
         /// <summary>
-        /// Static, so one timer serves every instance; timerStarted keeps the tick handler from
-        /// being attached again while running, and timerStatus is the enabled state a successful
-        /// tick restores.
+        /// Static, so one timer serves every instance, with the handler of the newest; timerStarted
+        /// tells whether it runs, and timerStatus is the enabled state a successful tick restores.
         /// </summary>
         static Timer tmrCommunication = new Timer();
         static EventHandler communicationTick;
@@ -69,12 +68,13 @@ namespace EOL_Win
                 modelSingleton.getModel().connect();
             }
 
-            // Only the first construction, or the first one after stopTimer, enables the timer and
-            // attaches the handler; later screens reuse the running timer.
+            // Each screen takes the handler over from the one before; only the first construction,
+            // or the first one after stopTimer, enables the timer.
+            tmrCommunication.Tick -= communicationTick;
+            tmrCommunication.Tick += communicationTick = new EventHandler(timer_communication);
             if (!timerStarted)
             {
                 tmrCommunication.Enabled = true;
-                tmrCommunication.Tick += communicationTick = new EventHandler(timer_communication);
                 timerStatus = true;
                 timerStarted = true;
                 count++;
@@ -231,7 +231,8 @@ namespace EOL_Win
 
         /// <summary>
         /// The first two dials go in column 0, rows 1 and 3, the tall rows. With more than two
-        /// dials, dials 2 and 3 go in column 1 at the same rows, with a 20-pixel left margin.
+        /// dials, dials 2 and 3, as far as there are, go in column 1 at the same rows, with a
+        /// 20-pixel left margin.
         /// Column 2 stays empty.
         /// </summary>
         void mountLayout()
@@ -239,17 +240,20 @@ namespace EOL_Win
             if (listTach.Count >= 1)
             {
                 tlpRecursos.Controls.Add((listTach[0] as ucAnalogDisplay), 0, 1);
-                tlpRecursos.Controls.Add((listTach[1] as ucAnalogDisplay), 0, 3);
                 if (listTach.Count > 1)
                 {
+                    tlpRecursos.Controls.Add((listTach[1] as ucAnalogDisplay), 0, 3);
                     if (listTach.Count > 2)
                     {
                         tlpRecursos.Controls.Add((listTach[0] as ucAnalogDisplay), 0, 1);
                         tlpRecursos.Controls.Add((listTach[1] as ucAnalogDisplay), 0, 3);
                         listTach[2].Margin = new Padding(20, 0, 0, 0);
                         tlpRecursos.Controls.Add((listTach[2] as ucAnalogDisplay), 1, 1);
-                        listTach[3].Margin = new Padding(20, 0, 0, 0);
-                        tlpRecursos.Controls.Add((listTach[3] as ucAnalogDisplay), 1, 3);
+                        if (listTach.Count > 3)
+                        {
+                            listTach[3].Margin = new Padding(20, 0, 0, 0);
+                            tlpRecursos.Controls.Add((listTach[3] as ucAnalogDisplay), 1, 3);
+                        }
                     }
                 }
             }

@@ -37,7 +37,7 @@ namespace EOL_Win
         private static System.Windows.Forms.Timer tmrAct = new System.Windows.Forms.Timer();
         private static EventHandler actTick;
         /// <summary>
-        /// timerStarted guards the one-time start and handler attachment in the constructor;
+        /// timerStarted guards the one-time start in the constructor;
         /// timerStatus is the value a successful tick writes back into Enabled.
         /// </summary>
         private static bool timerStarted = false, timerStatus = false;
@@ -69,12 +69,13 @@ namespace EOL_Win
                 modelSingleton.getModel().connect();
             }
 
-            // Only the first panel built since start-up or since stopTimer enables the timer and
-            // attaches its Tick handler; later panels reuse the timer that is already running.
+            // Each panel takes the Tick handler over from the one before; only the first panel
+            // built since start-up or since stopTimer enables the timer.
+            tmrAct.Tick -= actTick;
+            tmrAct.Tick += actTick = new EventHandler(TmrAct_Tick);
             if (!timerStarted)
             {
                 tmrAct.Enabled = true;
-                tmrAct.Tick += actTick = new EventHandler(TmrAct_Tick);
                 timerStatus = true;
                 timerStarted = true;
             }
@@ -348,10 +349,10 @@ namespace EOL_Win
             chtAcl.Series["Z"].Points.AddXY(2, z);
 
             // Each series starts with the one point from AddBarSeries, and every tick adds one
-            // more. Once three are present the oldest is dropped, so each series holds the
-            // previous and the latest reading. Only X is counted because all three series always
-            // gain and lose points together.
-            if (chtAcl.Series["X"].Points.Count > 2)
+            // more. Once two are present the older is dropped, so each series holds only the
+            // latest reading. Only X is counted because all three series always gain and lose
+            // points together.
+            if (chtAcl.Series["X"].Points.Count > 1)
             {
                 chtAcl.Series["X"].Points.RemoveAt(0);
                 chtAcl.Series["Y"].Points.RemoveAt(0);
@@ -378,8 +379,8 @@ namespace EOL_Win
 
         private void updateChartGyro()
         {
-            // Yaw, pitch and roll fill the series X, Y and Z, with the same two-point window as
-            // the accelerometer chart; this chart has no level colouring.
+            // Yaw, pitch and roll fill the series X, Y and Z, keeping only the latest reading as
+            // the accelerometer chart does; this chart has no level colouring.
             float Yaw = (float)modelSingleton.getModel().GyroYaw;
             float Pitch = (float)modelSingleton.getModel().GyroPitch;
             float Roll = (float)modelSingleton.getModel().GyroRoll;
@@ -388,7 +389,7 @@ namespace EOL_Win
             chtGyro.Series["Y"].Points.AddXY(1, Pitch);
             chtGyro.Series["Z"].Points.AddXY(2, Roll);
 
-            if (chtGyro.Series["X"].Points.Count > 2)
+            if (chtGyro.Series["X"].Points.Count > 1)
             {
                 chtGyro.Series["X"].Points.RemoveAt(0);
                 chtGyro.Series["Y"].Points.RemoveAt(0);

@@ -32,9 +32,9 @@ namespace EOL_Win
         private short stateSlaveMachin;
 
         /// <summary>
-        /// Static, so every panel instance shares one auto-test timer. Its Tick handler is attached
-        /// only while timerStarted is false, and the tick itself switches Interval between 10 ms
-        /// and 200 ms depending on the link state.
+        /// Static, so every panel instance shares one auto-test timer. Each new panel attaches its
+        /// Tick handler in place of the one before, and the tick itself switches Interval between
+        /// 10 ms and 200 ms depending on the link state.
         /// </summary>
         private static Timer tmrAutoTest = new System.Windows.Forms.Timer();
         /// <summary>
@@ -42,8 +42,12 @@ namespace EOL_Win
         /// </summary>
         private static EventHandler autoTestTick;
         /// <summary>
-        /// Guards the one-time handler attachment in the constructor. stopTimer clears it, so the
-        /// next panel built after a finished run attaches its own handler to the shared timer.
+        /// The Tick handler now attached to tmrTimeExecution by Start.
+        /// </summary>
+        private static EventHandler timeExecutionTick;
+        /// <summary>
+        /// Guards the one-time timer setup in the constructor. stopTimer clears it when it takes the
+        /// handler off, so resetTest knows to attach the handler again.
         /// </summary>
         private static Boolean timerStarted = false;
 
@@ -229,12 +233,12 @@ namespace EOL_Win
             this.lbllistTest = new List<Label>();
             this.pbxTruck = new PictureBox();
 
-            // The timers are static. Without this guard each new panel would attach another Tick
-            // handler, and one tick would then run the state machine once for every attached
-            // panel.
+            // The timers are static. Each new panel takes the Tick handler over from the one
+            // before, so one tick runs the state machine once, on the panel shown.
+            tmrAutoTest.Tick -= autoTestTick;
+            tmrAutoTest.Tick += autoTestTick = new System.EventHandler(this.tmrAutoTest_Tick);
             if (timerStarted == false)
             {
-                tmrAutoTest.Tick += autoTestTick = new System.EventHandler(this.tmrAutoTest_Tick);
                 tmrAutoTest.Enabled = false;
                 // One-second ticks supply the seconds count used for both the elapsed time and the
                 // speed countdown.
@@ -967,24 +971,24 @@ namespace EOL_Win
 
         /// <summary>
         /// Packs TS rows in order starting at row i, so a skipped check leaves no empty row, and
-        /// the fault row (index 5) always follows the last one added. Rows for indices 0 and 1 are
-        /// always present. Index 2 is shown when Voltage is available, 3 when Speed is, and 4 when
-        /// Valves is.
+        /// the fault row (index 5) always follows the last one added. Rows for indices 0
+        /// (parameters) and 2 (position, always run) are always present. Index 1 is shown when
+        /// Voltage is available, 3 when Speed is, and 4 when Valves is.
         /// </summary>
         private void mountTS(int i)
         {
                 this.micropanel02.Controls.Add(this.listSimbols[0], 1, i);
                 this.micropanel02.Controls.Add(this.lbllistTest[0], 0, i);
                 i++;
-                this.micropanel02.Controls.Add(this.listSimbols[1], 1, i);
-                this.micropanel02.Controls.Add(this.lbllistTest[1], 0, i);
-                i++;
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[2], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[2], 0, i);
+                    this.micropanel02.Controls.Add(this.listSimbols[1], 1, i);
+                    this.micropanel02.Controls.Add(this.lbllistTest[1], 0, i);
                     i++;
                 }
+                this.micropanel02.Controls.Add(this.listSimbols[2], 1, i);
+                this.micropanel02.Controls.Add(this.lbllistTest[2], 0, i);
+                i++;
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                 {
                     this.micropanel02.Controls.Add(this.listSimbols[3], 1, i);
@@ -1235,7 +1239,10 @@ namespace EOL_Win
                             listBtns[1].Enabled = false;
                             tmrAutoTest.Start();
                             tmrTimeExecution.Enabled = true;
-                            tmrTimeExecution.Tick += new System.EventHandler(this.TmrTimeExecution_Tick);
+                            // The handler of an earlier Start, of this panel or an older one, is
+                            // taken off first, so the clock advances once a second.
+                            tmrTimeExecution.Tick -= timeExecutionTick;
+                            tmrTimeExecution.Tick += timeExecutionTick = new System.EventHandler(this.TmrTimeExecution_Tick);
                             tmrTimeExecution.Start();
                             isTesting = true;
 
@@ -1250,14 +1257,14 @@ namespace EOL_Win
                     {
                         resetTest();
                     }
-                    if (btnClicked.Name == this.listBtns[2].Name)
+                    if (btnClicked.Name == this.listBtns[2].Name && isTesting)
                     {
                         this.tbxTerminal.Text += this.listLbls[0].Text = "Teste Cancelado!!\n";
                         // The inner assignment yields false, so resultTest becomes false whatever
                         // it held, and Speed.Approved is cleared as well.
                         resultTest &= recipeSingleton.getRecipe().Speed.Approved = false;
                         // The next auto-test tick runs the final step, which records a failed
-                        // result. If the run has already finished, no further tick runs a step.
+                        // result. After a run has finished, Cancel changes nothing.
                         this.stateMasterMachin = 7;
                     }
 
@@ -1517,10 +1524,10 @@ namespace EOL_Win
                         }
 
                     }
-                    // Time limit reached for this sensor. It is failed, resultSpeed becomes false
-                    // for the rest of the run, and the sequence moves to the next sensor with
-                    // tempo back at 60.
-                    if (tempo <= 0)
+                    // Time limit reached for this sensor, unless it has just passed. It is failed,
+                    // resultSpeed becomes false for the rest of the run, and the sequence moves to
+                    // the next sensor with tempo back at 60.
+                    else if (tempo <= 0)
                     {
                         contSucess = 0;
                         contFault = 0;
@@ -1820,6 +1827,12 @@ namespace EOL_Win
             }
             tmrAutoTest.Enabled = false;
             tmrTimeExecution.Enabled = false;
+            // A finished run set tested and took the tick handler off; a new run needs both back,
+            // and starts from the first wheel with the speed result not yet failed.
+            tested = false;
+            resultSpeed = true;
+            roda = 0;
+            if (!timerStarted) { tmrAutoTest.Tick += autoTestTick = new System.EventHandler(this.tmrAutoTest_Tick); timerStarted = true; }
             // Progress goes back to 0, so a new run has the full range up to Maximum.
             this.pbStatusTest.Value = 0;
             

@@ -86,12 +86,12 @@ namespace EOL_Win.Tests
             using (var form = App.Connect(unit, "ABS", "4S/3M"))
             {
                 App.Open(form, "Sensores", "Atuadores");
+                App.Click(form, "Lampada Auto");
+                Assert.True(unit.Saw("lamp auto"));
                 App.Click(form, "Ligar Lampada");
                 Assert.True(unit.Saw("lamp on"));
                 App.Click(form, "Desligar Lampada");
                 Assert.True(unit.Saw("lamp off"));
-                App.Click(form, "Lampada Auto");
-                Assert.True(unit.Saw("lamp auto"));
                 App.Click(form, "Teste Moduladora Esquerda");
                 Assert.True(unit.Saw("valve 10"));
                 App.Click(form, "Teste Moduladora Externa");
