@@ -1,8 +1,8 @@
 /*
  * Reads and writes curve table files made of four header lines followed by one "first;second" line
  * per table column. WriteFullFile saves to the given path plus ".cft". ReadFullFile takes the row
- * count from the fourth header line and fills a two-row string array. Any error ends in a message
- * box.
+ * count from the fourth header line and fills the two-row string array Curva. Any error ends in a
+ * message box.
  */
 using System;
 using System.Windows.Forms;
@@ -19,6 +19,12 @@ namespace EOL_Win
         private string notas;
         private string arquivo_;
 
+        /// <summary>
+        /// The curve of the file ReadFullFile read last: row 0 holds the first value of each data
+        /// line and row 1 the second.
+        /// </summary>
+        public string[,] Curva { get; private set; }
+
         public void ReadFullFile(string local)
         {
             string linha = "";
@@ -27,7 +33,7 @@ namespace EOL_Win
             {
                 try
                 {
-                    StreamReader aux = new StreamReader(local);
+                    using StreamReader aux = new StreamReader(local);
 
                     char[] delimiter = { (char)';' };
 
@@ -52,6 +58,7 @@ namespace EOL_Win
                         aux_curva[1, i] = dados[1];
                         i++;
                     }
+                    Curva = aux_curva;
 
                 }
                 catch

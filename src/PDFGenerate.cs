@@ -69,7 +69,9 @@ namespace EOL_Win
 
             // Creating a PDF document
             Document doc = new Document(PageSize.A4, pointInCm * 15, pointInCm * 15, pointInCm * 15, pointInCm * 20);
-            FileStream fs = new FileStream(caminho, FileMode.Create);
+            // Closed on the way out even when the report fails half-way, so the file is not left
+            // locked.
+            using FileStream fs = new FileStream(caminho, FileMode.Create);
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
 
             int hasPageNumber = 2;

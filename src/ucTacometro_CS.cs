@@ -142,12 +142,14 @@ namespace EOL_Win
                 {
                     offset_x1 = 10;
                     offset_x2 = 50;
+                    p.Dispose();
                     p = new(Color.White, 5 * Width / 800);
                 }
                 else
                 {
                     offset_x1 = 15;
                     offset_x2 = 45;
+                    p.Dispose();
                     p = new(Color.WhiteSmoke, 3 * Width / 800);
                 }
                 // x1 and y2 both use offset_x1 (the outer end), and x2 and y1 both use offset_x2
@@ -179,11 +181,12 @@ namespace EOL_Win
             float Atraso_inicial, ComInf, ComMid, ComSup, Total;
             int initAngle = 163;
             float escalaArco = 215;
-            // Band lengths are fractions of valor_maximo alone. With max 12000, inf 3000 and sup
-            // 10000: yellow sweeps 53.75 degrees from 163, green sweeps 125.42 degrees from
-            // 216.75, and red sweeps 35.83 degrees from 342.17, ending at 378.
-            Atraso_inicial = (float)(escalaArco * LimitInf / valor_maximo);
-            ComSup = (float)(escalaArco * (valor_maximo - LimitSup) / valor_maximo);
+            // Band lengths are fractions of the span from valor_minimo to valor_maximo, the span the
+            // printed scale covers. With min 0, max 12000, inf 3000 and sup 10000: yellow sweeps
+            // 53.75 degrees from 163, green sweeps 125.42 degrees from 216.75, and red sweeps
+            // 35.83 degrees from 342.17, ending at 378.
+            Atraso_inicial = (float)(escalaArco * (LimitInf - valor_minimo) / (valor_maximo - valor_minimo));
+            ComSup = (float)(escalaArco * (valor_maximo - LimitSup) / (valor_maximo - valor_minimo));
             ComMid = initAngle + Atraso_inicial;
             Total = escalaArco - Atraso_inicial - ComSup;
             ComInf = Total + ComMid;
@@ -197,9 +200,11 @@ namespace EOL_Win
             // join end to end on the same circle.
             g.DrawArc(p, Width * 40 / 800, Height * 40 / 800, Width * 720 / 800, Height * 720 / 800, initAngle, Atraso_inicial);
 
+            p.Dispose();
             p = new(Color.Green, 15 * Width / 800);
             g.DrawArc(p, Width * 40 / 800, Height * 40 / 800, Width * 720 / 800, Height * 720 / 800, ComMid, Total);
 
+            p.Dispose();
             p = new(Color.Red, 15 * Width / 800);
             g.DrawArc(p, Width * 40 / 800, Height * 40 / 800, Width * 720 / 800, Height * 720 / 800, ComInf, ComSup);
 
@@ -226,6 +231,7 @@ namespace EOL_Win
             {
                 // Only this Label's width is used, to offset the text. The numbers themselves are
                 // drawn into the bitmap.
+                valor[i]?.Dispose();
                 valor[i] = new Label();
                 if (Div == 0) Div = 6;
                 angulo = (342 + (i * 215 / Div)) * Math.PI / 180;
@@ -234,7 +240,7 @@ namespace EOL_Win
                 val = Min + ((Div - i) * (Max - Min) / Div);
                 text = val.ToString();
 
-                Font f = new("DSEG7 Classic", 22 * Width / 800, FontStyle.Bold);
+                using Font f = new("DSEG7 Classic", 22 * Width / 800, FontStyle.Bold);
 
                 // Right-side numbers shift left by half the label width, the top number by a
                 // quarter, and left-side numbers by 20/800 of the width, which keeps the text
@@ -255,7 +261,7 @@ namespace EOL_Win
                     x1 = (int)(centerX - (Width * 20 / 800) + ((RaioGauge - (Width / 800)) * Math.Cos(angulo)));
                     y1 = (int)(centerY - (Height * 5 / 800) - ((RaioGauge - (Height / 800)) * Math.Sin(angulo)));
                 }
-                g.DrawString(text, f, new SolidBrush(es), new Point(x1, y1));
+                using (var b = new SolidBrush(es)) g.DrawString(text, f, b, new Point(x1, y1));
             }
             pbValores.BackgroundImage = backgroundImage;
             g.Dispose();
@@ -328,7 +334,8 @@ namespace EOL_Win
         /// The needle is three shaded triangles over a dark hub. The tail point lies RaioGauge/4-20
         /// pixels opposite PosRad, the tip lies RaioGauge-33 along PosRad, and two base points lie
         /// at RaioGauge/4-5 on either side of the tail, 0.25 rad apart from it. These pixel offsets
-        /// don't scale with size.
+        /// don't scale with size; on a gauge too small for the tip's offset the tip stays at the
+        /// centre rather than pointing the other way.
         /// </summary>
         void DesenhaPonteiro(int RaioGauge, int centerX, int centerY, double PosRad)
         {
@@ -346,8 +353,8 @@ namespace EOL_Win
             g.Clear(Color.Transparent);
             x1 = (int)(centerX + ((RaioGauge / 4 - 20) * Math.Cos(PosRad - Math.PI)));
             y1 = (int)(centerY - ((RaioGauge / 4 - 20) * Math.Sin(PosRad - Math.PI)));
-            x2 = (int)(centerX + ((RaioGauge - 33) * Math.Cos(PosRad)));
-            y2 = (int)(centerY - ((RaioGauge - 33) * Math.Sin(PosRad)));
+            x2 = (int)(centerX + (Math.Max(RaioGauge - 33, 0) * Math.Cos(PosRad)));
+            y2 = (int)(centerY - (Math.Max(RaioGauge - 33, 0) * Math.Sin(PosRad)));
             x2a = (int)(centerX + ((RaioGauge / 4 - 5) * Math.Cos(PosRad - Math.PI - 0.25)));
             y2a = (int)(centerY - ((RaioGauge / 4 - 5) * Math.Sin(PosRad - Math.PI - 0.25)));
 
@@ -369,11 +376,14 @@ namespace EOL_Win
             Point2 = new(x2a, y2a);
             Point[] curvePoints3 = [Point1, Point2, Point3];
 
-            g.FillEllipse(new SolidBrush(Color.FromArgb(200, 50, 50, 40)), centerX - raioCabecote / 2, centerY - raioCabecote / 2, raioCabecote, raioCabecote);
-            g.FillPolygon(new SolidBrush(Color.FromArgb(220, 100, 100, 100)), curvePoints1, System.Drawing.Drawing2D.FillMode.Winding);
-            g.FillPolygon(new SolidBrush(Color.FromArgb(220, 120, 120, 100)), curvePoints2, System.Drawing.Drawing2D.FillMode.Winding);
-            g.FillPolygon(new SolidBrush(Color.FromArgb(220, 150, 150, 100)), curvePoints3, System.Drawing.Drawing2D.FillMode.Winding);
+            using (var b = new SolidBrush(Color.FromArgb(200, 50, 50, 40))) g.FillEllipse(b, centerX - raioCabecote / 2, centerY - raioCabecote / 2, raioCabecote, raioCabecote);
+            using (var b = new SolidBrush(Color.FromArgb(220, 100, 100, 100))) g.FillPolygon(b, curvePoints1, System.Drawing.Drawing2D.FillMode.Winding);
+            using (var b = new SolidBrush(Color.FromArgb(220, 120, 120, 100))) g.FillPolygon(b, curvePoints2, System.Drawing.Drawing2D.FillMode.Winding);
+            using (var b = new SolidBrush(Color.FromArgb(220, 150, 150, 100))) g.FillPolygon(b, curvePoints3, System.Drawing.Drawing2D.FillMode.Winding);
+            // The needle of the reading before is released once the new one is shown.
+            Image old = pbxPonteiro.BackgroundImage;
             pbxPonteiro.BackgroundImage = backgroundImage;
+            old?.Dispose();
             p.Dispose();
             g.Dispose();
         }
@@ -388,9 +398,9 @@ namespace EOL_Win
                 lblNumero.ForeColor = Color.Red;
             else
                 lblNumero.ForeColor = fonte_D;
-            // Same mapping as the scale. With max 12000, a reading of 6000 gives 342+107 = 449
-            // degrees (just left of top), and 12000 gives 342 degrees.
-            double posicaoRad = (342 + (215 * (valor_maximo - valor_atual) / Math.Max(valor_maximo, 1))) * Math.PI / 180;
+            // Same mapping as the scale, from minimum to maximum. With min 0 and max 12000, a
+            // reading of 6000 gives 342+107 = 449 degrees (just left of top), and 12000 gives 342.
+            double posicaoRad = (342 + (215 * (valor_maximo - valor_atual) / Math.Max(valor_maximo - valor_minimo, 1))) * Math.PI / 180;
             DesenhaPonteiro(Width * 820 / 1600, Width / 2, Height / 2, posicaoRad);
             // The AutoSize label changes width with the digit count. Re-anchoring its right edge
             // to lblFundo's right edge keeps short readings such as "100" aligned with the
@@ -449,7 +459,11 @@ namespace EOL_Win
             ConfiguraEscalaGauge(divisoes, valor_maximo, valor_minimo, escala, nome, unidade, fonte_D, fonte_E);
             // ImageResize takes height before width. Both are equal here because the control was
             // just made square.
-            BackgroundImage = ImageResize(Properties.Resources.Fundo800x800, Height, Width);
+            // The resource comes as a fresh copy, and the background of the size before is
+            // released once replaced.
+            Image oldBackground = BackgroundImage;
+            using (Image fundo = Properties.Resources.Fundo800x800) BackgroundImage = ImageResize(fundo, Height, Width);
+            oldBackground?.Dispose();
             lblUnidade.Height *= Height / 800;
             lblUnidade.Width *= Width / 800;
             // Fonts scale from the 800-pixel design. At a width of 400, the unit label uses 14 pt

@@ -206,7 +206,7 @@ namespace EOL_Win
             int trailer3_Y = rect.Y + (rect.Height / 2) - (rect.Height / 12);
             Rectangle trailer3 = new Rectangle(trailer3_X, trailer3_Y, (rect.Width / 30), (rect.Height / 6));  // Engate de Caminhão para SemiRebuque
 
-            Pen plainPen = new Pen(Color.Transparent, 3);
+            using Pen plainPen = new Pen(Color.Transparent, 3);
             truckDesenha.DrawRectangle(plainPen, truckArea);
             truckDesenha.DrawRectangle(truckPen, rect);
             truckDesenha.DrawRectangle(truckPen, trailer1);
