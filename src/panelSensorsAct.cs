@@ -310,8 +310,8 @@ namespace EOL_Win
 
         /// <summary>
         /// Runs one braking cycle: applies force 40 at once, then after 3 s drives the force back
-        /// to 0, retrying every 3 s until the unit reports 0, and restores the label. Each press creates its own timer, so presses within 3 s
-        /// each schedule their own release.
+        /// to 0, retrying every 3 s until the unit reports 0, and restores the label. Each press
+        /// creates its own timer, so presses within 3 s each schedule their own release.
         /// </summary>
         private void Btn_Send(object snd, EventArgs ea)
         {
