@@ -43,7 +43,7 @@ private string tString = string.Empty;
         /// Last received buffer whose CRC matched; written by the receive thread, read through
         /// GetBuffer and set to null by ClearBuffer.
         /// </summary>
-        private byte[] bufferCheked;
+        private byte[] bufferChecked;
         private byte[] buffer2;
 
         private static bool isRunning;
@@ -82,7 +82,7 @@ private string tString = string.Empty;
             get { return this.buffer; }
         }
 
-        public string[] FuindGates()
+        public string[] FindPorts()
         {
             portas = SerialPort.GetPortNames();
 
@@ -94,11 +94,11 @@ private string tString = string.Empty;
         /// true gives One, otherwise Two; handshake true gives RequestToSend, otherwise None.
         /// SerialPort rejects a PortName change while open, so call this before StartComunication.
         /// </summary>
-        public void ConfigSerialPort(string porta, int boudrate, byte databits, bool parity, bool rts, bool stopbits,
+        public void ConfigSerialPort(string porta, int baudRate, byte databits, bool parity, bool rts, bool stopbits,
             bool handshake)
         {
             serialPort1.PortName = porta;
-            serialPort1.BaudRate = boudrate;
+            serialPort1.BaudRate = baudRate;
             serialPort1.DataBits = databits;
 
             if (parity) serialPort1.Parity = Parity.Even;
@@ -237,15 +237,12 @@ private string tString = string.Empty;
                         }
                     }
 
-                    Convert.ToChar(buffer[0]);
-
                     //Verifica o crc
                     if (crc16.crc_16(buffer, (count - 2)) == (buffer[count - 2] + (buffer[count - 1] * 256)))
                     {
-                        bufferCheked = new byte[buffer.Length];
                         // The checked buffer refers to the read array itself, which is still
                         // ReadBufferSize long; bytes past count stay zero.
-                        bufferCheked = buffer;
+                        bufferChecked = buffer;
                 }
             }
             }
@@ -278,11 +275,11 @@ private string tString = string.Empty;
         /// </summary>
         public byte[] GetBuffer()
         {
-            if (bufferCheked != null)
+            if (bufferChecked != null)
             {
-                if (bufferCheked[0] != 0x00)
+                if (bufferChecked[0] != 0x00)
                 {
-                    return bufferCheked;
+                    return bufferChecked;
                 }
 
                 return null;
@@ -293,13 +290,13 @@ private string tString = string.Empty;
 
         public void ClearBuffer()
         {
-            bufferCheked = null;
+            bufferChecked = null;
             buffer = null;
             buffer2 = null;
         }
 
 
-        public string[] GetGate()
+        public string[] GetPorts()
         {
             return portas;
         }
