@@ -84,7 +84,7 @@ namespace GalroLor.KLine
             // the format's low bits equal the payload length. The reply is checked for 0x7E, but a
             // bad or missing reply only ends this tick and leaves the session open.
             byte[] testerPresentCMD = new byte[] { 0x3E };
-            _kLineHandler.SendKLineMessage(false, 0x81, testerPresentCMD);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, testerPresentCMD);
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
             if (!_kLineHandler.isReceivedKLineMessageValid(receivedMessage)) { return; }
@@ -121,7 +121,7 @@ namespace GalroLor.KLine
             Console.WriteLine("Starting communication");
             byte[] communicationMessage = new byte[] { 0x81 };
 
-            _kLineHandler.SendKLineMessage(false, 0x81, communicationMessage);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, communicationMessage);
             Console.WriteLine("Message sent. Receiving response");
 
             // The start reply is awaited with a 100 ms timeout. Afterwards the handler is set to
@@ -146,7 +146,7 @@ namespace GalroLor.KLine
 
             // The two-byte seed request goes out with format 0x82, and a valid reply has format
             // 0x86 with six payload bytes.
-            _kLineHandler.SendKLineMessage(false, 0x82, sysOptionRequest);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x82, sysOptionRequest);
             Console.WriteLine("Message sent. Receiving response");
             receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -186,7 +186,7 @@ namespace GalroLor.KLine
 
             Console.WriteLine("Request #2 Data");
             // Format 0x86 matches the six-byte key message.
-            _kLineHandler.SendKLineMessage(false, 0x86, sysOptionRequest2);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x86, sysOptionRequest2);
             Console.WriteLine("Message sent. Receiving response");
             receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -243,7 +243,7 @@ namespace GalroLor.KLine
             // payload bytes, which are passed whole to RaltenorABSStaticDetection.
             byte[] askSystemVersionData = new byte[] { 0x99 };
 
-            _kLineHandler.SendKLineMessage(false, 0x81, askSystemVersionData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, askSystemVersionData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -288,7 +288,7 @@ namespace GalroLor.KLine
             // are ignored.
             byte[] askDynamicData = new byte[] { 0x21, 0x14 };
 
-            _kLineHandler.SendKLineMessage(false, 0x82, askDynamicData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x82, askDynamicData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -303,13 +303,13 @@ namespace GalroLor.KLine
 
             // Extract the wheel speed
 
-            wheelSpeed[0] = (float)(((UInt16)((UInt16)(receivedMessage.Payload[2] << 8) | (receivedMessage.Payload[3]))) * 0.01);
+            wheelSpeed[0] = (float)((UInt16)((receivedMessage.Payload[2] << 8) | receivedMessage.Payload[3]) * 0.01);
             // Like wheelSpeed[0] above, each speed is a big-endian 16-bit value times 0.01, read
             // from bytes 2–3, 4–5, 6–7 and 8–9. For example, bytes 0x03 0xE8 give 1000, which is
             // stored as 10.0.
-            wheelSpeed[1] = (float)(((UInt16)((UInt16)(receivedMessage.Payload[4] << 8) | (receivedMessage.Payload[5]))) * 0.01);
-            wheelSpeed[2] = (float)(((UInt16)((UInt16)(receivedMessage.Payload[6] << 8) | (receivedMessage.Payload[7]))) * 0.01);
-            wheelSpeed[3] = (float)(((UInt16)((UInt16)(receivedMessage.Payload[8] << 8) | (receivedMessage.Payload[9]))) * 0.01);
+            wheelSpeed[1] = (float)((UInt16)((receivedMessage.Payload[4] << 8) | receivedMessage.Payload[5]) * 0.01);
+            wheelSpeed[2] = (float)((UInt16)((receivedMessage.Payload[6] << 8) | receivedMessage.Payload[7]) * 0.01);
+            wheelSpeed[3] = (float)((UInt16)((receivedMessage.Payload[8] << 8) | receivedMessage.Payload[9]) * 0.01);
 
             return true;
         }
@@ -368,7 +368,7 @@ namespace GalroLor.KLine
             // 200.
             byte[] testValveData = new byte[] { 0x31, 0x01, (byte)toTest, 0x00, 200 };
 
-            _kLineHandler.SendKLineMessage(false, 0x85, testValveData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x85, testValveData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -410,7 +410,7 @@ namespace GalroLor.KLine
             // 0x96 echoed first.
             byte[] requestData = new byte[] { 0x96 };
 
-            _kLineHandler.SendKLineMessage(false, 0x81, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -456,7 +456,7 @@ namespace GalroLor.KLine
 
             byte[] requestData = new byte[] { 0x76, radius_cm };
 
-            _kLineHandler.SendKLineMessage(false, 0x82, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x82, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -500,7 +500,7 @@ namespace GalroLor.KLine
             // The reply must be exactly 0x33 under format 0x81.
             byte[] requestData = new byte[] { 0x33 };
 
-            _kLineHandler.SendKLineMessage(false, 0x81, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -531,7 +531,7 @@ namespace GalroLor.KLine
             // echo them after 0x70 replaces 0x30.
             byte[] requestData = new byte[] { 0x30, 0x01, 0x07, 0xFF };
 
-            _kLineHandler.SendKLineMessage(false, 0x84, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x84, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -561,7 +561,7 @@ namespace GalroLor.KLine
             // Same as the lamp-on request except the last byte is 0x00, which the reply must echo.
             byte[] requestData = new byte[] { 0x30, 0x01, 0x07, 0x00 };
 
-            _kLineHandler.SendKLineMessage(false, 0x84, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x84, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -592,7 +592,7 @@ namespace GalroLor.KLine
             // forced states send, and the reply must be 0x70 0x01 0x00.
             byte[] requestData = new byte[] { 0x30, 0x01, 0x00 };
 
-            _kLineHandler.SendKLineMessage(false, 0x83, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x83, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -623,7 +623,7 @@ namespace GalroLor.KLine
             // 0x83.
             byte[] requestData = new byte[] { 0x14, 0xFF, 0xFF };
 
-            _kLineHandler.SendKLineMessage(false, 0x83, requestData);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x83, requestData);
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");

@@ -7,13 +7,7 @@
  * timer callback. Failed reads return null or an empty string, and failed writes return false.
  */
 using System;
-using System.Text;
-using System.Net.Http;
-using Newtonsoft.Json;
 using System.Collections.Generic;
-using System.Linq;
-using System.IO.Ports;
-using ABSK_ConfigWin;
 using System.Timers;
 
 namespace GalroLor.KLine
@@ -99,7 +93,7 @@ namespace GalroLor.KLine
         /// This holds the last brake value the unit accepted through Set_Brake_Force_Raw, and is 0
         /// until one is accepted; getBrakeForce returns it.
         /// </summary>
-        public byte valBreak;
+        public byte brakeForce;
         /// <summary>
         /// The Elapsed handler is attached here, but the timer stays off until StartCommunication
         /// succeeds. With its 2000 ms interval it then fires repeatedly.
@@ -148,7 +142,7 @@ namespace GalroLor.KLine
             }
 
             //Ping
-            _kLineHandler.SendKLineMessage(false, 0x82,
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x82,
             new byte[] { 0x82, 0x03 });
             // A good keep-alive reply is a single-byte frame, format 0x81, whose byte is 0x00. Any
             // other answer ends the communication and disconnects the handler.
@@ -184,7 +178,7 @@ namespace GalroLor.KLine
             Console.WriteLine("Starting communication");
             // This is step one of the unlock: format 0x82 announces a two-byte payload, and the
             // unit should answer with a four-byte seed.
-            _kLineHandler.SendKLineMessage(false, 0x82,
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x82,
             new byte[] { 0x80, 0x03 });
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
@@ -234,7 +228,7 @@ namespace GalroLor.KLine
             };
             Console.WriteLine("Request #2 Data");
             // Format 0x86 matches the six-byte payload: two command bytes plus four key bytes.
-            _kLineHandler.SendKLineMessage(false, 0x86, requestResetPayload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x86, requestResetPayload);
             Console.WriteLine("Message sent. Receiving response");
             // receive response
             receivedMessage = _kLineHandler.ReceiveKLineMessage();
@@ -300,8 +294,7 @@ namespace GalroLor.KLine
         private byte[] ReadAllVariablesRaw()
         {
             byte[] payload = new byte[] { 0x00, 0x00 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80),
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80),
                 payload);
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -339,8 +332,7 @@ namespace GalroLor.KLine
         public byte[] ReadVersionsRaw()
         {
             byte[] payload = new byte[] { 0x03, 0x00 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80),
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80),
                 payload);
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -373,8 +365,7 @@ namespace GalroLor.KLine
         {
             // Command 0xA0 gets a reply shaped like ReadAllVariables: format 0x91 and 17 bytes.
             byte[] payload = new byte[] { 0xA0, 0x00 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80),
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80),
                 payload);
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -412,7 +403,7 @@ namespace GalroLor.KLine
             }
             if (ret == false)
             {
-                Console.WriteLine("Statxsic detection failed");
+                Console.WriteLine("Static detection failed");
                 _endCommunication();
             }
             return ret;
@@ -422,7 +413,7 @@ namespace GalroLor.KLine
             //Start static detection
             Console.WriteLine("Starting static detection");
             // Format 0x81 announces the one-byte payload 0x99.
-            _kLineHandler.SendKLineMessage(false, 0x81, new byte[] { 0x99 });
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x81, new byte[] { 0x99 });
             Console.WriteLine("Message sent. Receiving response");
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
             Console.WriteLine("Message received");
@@ -481,7 +472,7 @@ namespace GalroLor.KLine
             //get byte for enum
             Console.WriteLine("Test Valve test:" + ((byte)toTest).ToString());
             // The five-byte payload (format 0x85) is 0x31, 0x01, the valve byte, 0x00 and 200.
-            _kLineHandler.SendKLineMessage(false, 0x85,
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, 0x85,
                 new byte[] { 0x31, 0x01, (byte)toTest, 0x00, 200 });
 
             Console.WriteLine("Message sent. Receiving response");
@@ -535,9 +526,8 @@ namespace GalroLor.KLine
             var teethNumberBytes = BitConverter.GetBytes(teethNumber);
             byte[] payload = new byte[] { 0xA1, 0x01, wheelDiameterBytes[0], wheelDiameterBytes[1],
                                          teethNumberBytes[0], teethNumberBytes[1]};
-            byte lenPayload = (byte)(payload.Length);
             // Six payload bytes give format byte 0x86.
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -585,8 +575,7 @@ namespace GalroLor.KLine
                                          totalHeightBytes[0], totalHeightBytes[1],
                                          gCenterLoadedBytes[0], gCenterLoadedBytes[1],
                                          gCenterUnloadedBytes[0], gCenterUnloadedBytes[1]};
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -621,8 +610,7 @@ namespace GalroLor.KLine
             // The three-byte payload gives format 0x83. The security level byte is sent without
             // any range check.
             byte[] payload = new byte[] { 0xA3, 1, securityLevel };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -675,7 +663,7 @@ namespace GalroLor.KLine
             {
                 payload[ind] = chassiBytes[ind - 2];
             }
-            _kLineHandler.SendKLineMessage(false, (byte)(payloadLength | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payloadLength | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -717,13 +705,12 @@ namespace GalroLor.KLine
         /// </summary>
         public byte getBrakeForce()
         {
-            return valBreak;
+            return brakeForce;
         }
         private bool Set_Brake_Force_Raw(byte brake)
         {
             byte[] payload = new byte[] { 0xC0, 0x01, brake };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -745,7 +732,7 @@ namespace GalroLor.KLine
             }
             // The cache is updated only after the unit acknowledges, so a failed write keeps the
             // earlier value.
-            valBreak = brake;
+            brakeForce = brake;
             return true;
         }
 
@@ -765,8 +752,7 @@ namespace GalroLor.KLine
         {
             // Command 0xC1 with the mode byte; the three-byte payload gives format 0x83.
             byte[] payload = new byte[] { 0xC1, 0x01, mode };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -805,8 +791,7 @@ namespace GalroLor.KLine
         {
             // Command 0xC2 uses the same frame shape as the increase-mode command.
             byte[] payload = new byte[] { 0xC2, 0x01, mode };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -857,7 +842,7 @@ namespace GalroLor.KLine
             {
                 payload[ind] = bytes[ind - 2];
             }
-            _kLineHandler.SendKLineMessage(false, (byte)(payloadLength | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payloadLength | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -907,7 +892,7 @@ namespace GalroLor.KLine
             {
                 payload[ind] = bytes[ind - 2];
             }
-            _kLineHandler.SendKLineMessage(false, (byte)(payloadLength | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payloadLength | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -941,8 +926,7 @@ namespace GalroLor.KLine
         {
             // Command 0xAA with one type byte; the reply is checked only for shape.
             byte[] payload = new byte[] { 0xAA, 1, suspension_type };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -976,8 +960,7 @@ namespace GalroLor.KLine
         {
             // Command 0xAB, with the same shape as the suspension-type write.
             byte[] payload = new byte[] { 0xAB, 1, implement_type };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -1026,8 +1009,7 @@ namespace GalroLor.KLine
         {
             var str = "";
             byte[] payload = new byte[] { cmd, 0x00 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
@@ -1058,8 +1040,7 @@ namespace GalroLor.KLine
         {
             // Command 0x02; the reply must be format 0x94, which is 0x80 | 20, with 20 bytes.
             byte[] payload = new byte[] { 0x02, 0x00 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
             Console.WriteLine("Message received");
@@ -1096,8 +1077,7 @@ namespace GalroLor.KLine
         {
             // The second byte here is 0x02, where the write commands use 0x01.
             byte[] payload = new byte[] { 0xBA, 0x02 };
-            byte lenPayload = (byte)(payload.Length);
-            _kLineHandler.SendKLineMessage(false, (byte)(lenPayload | 0x80), payload);
+            _kLineHandler.SendKLineMessage(START_PULSE_NEEDED, (byte)(payload.Length | 0x80), payload);
 
             KLineMessage receivedMessage = _kLineHandler.ReceiveKLineMessage();
 
