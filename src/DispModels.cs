@@ -79,7 +79,7 @@ namespace EOL_Win
         protected uint[] _teethPossibleQntd;
         protected uint[] _wheelRadius;
 
-        protected string _deviceModel;
+        protected string _deviceName;
         /// <summary>
         /// Only this sensor name array starts as an empty array; the accelerometer, gyro and
         /// pressure name arrays stay null until their setters run.
@@ -153,7 +153,7 @@ namespace EOL_Win
         /// </summary>
         protected DeviceType _nonedevice;
         protected DeviceType _absdevice;
-        protected DeviceType _tssdevice;
+        protected DeviceType _tsdevice;
         protected DeviceType _ebsdevice;
         /// <summary>
         /// All three flags start false.
@@ -205,7 +205,7 @@ namespace EOL_Win
 
         public DeviceType ABSDevice { get { return _absdevice; } set { _absdevice = value; } }
 
-        public DeviceType TSDevice { get { return _tssdevice; } set { _tssdevice = value; } }
+        public DeviceType TSDevice { get { return _tsdevice; } set { _tsdevice = value; } }
 
         public DeviceType EBSDevice { get { return _ebsdevice; } set { _ebsdevice = value; } }        
 
@@ -242,9 +242,9 @@ namespace EOL_Win
         public string[] LabelNames { get { return labelNames; } set { labelNames = value; } }
 
         /// <summary>
-        /// Backed by _deviceModel and kept apart from DeviceModelName, which has its own field.
+        /// Backed by _deviceName and kept apart from DeviceModelName, which has its own field.
         /// </summary>
-        public string DeviceName { get { return _deviceModel; } set { _deviceModel = value; } }
+        public string DeviceName { get { return _deviceName; } set { _deviceName = value; } }
 
         public string DeviceModelName { get { return _deviceModelName; } set { _deviceModelName = value; } }
 
@@ -377,11 +377,11 @@ namespace EOL_Win
 		public virtual bool Write_Manufacture_Variables() { return false; }
 		public virtual bool PlusValveAct(byte mode) { return false; }
         public virtual bool MinusValveAct(byte mode) { return false; }
-        public virtual bool BreakForce(byte mode) { return false; }
+        public virtual bool BrakeForce(byte mode) { return false; }
         /// <summary>
         /// Returns 1 in the base, the only getter here whose default is 1.
         /// </summary>
-        public virtual byte GetBreakForce() { return 1; }
+        public virtual byte GetBrakeForce() { return 1; }
         public virtual bool ReadIMU() { return false; }
         public virtual bool ReadVersion() { return false;}
         /// <summary>

@@ -9,9 +9,7 @@
 using System;
 
 using System.Windows.Forms;
-using GalroLor;
 using GalroLor.KLine;
-using GalroLor.Protocol;
 
 
 namespace EOL_Win
@@ -137,12 +135,12 @@ namespace EOL_Win
                 Console.WriteLine("Send Data Failed");
                 return false;
             }
-            // Response layout, with every multi-byte field little-endian: bytes 0-1 wheeTeethRead,
+            // Response layout, with every multi-byte field little-endian: bytes 0-1 wheelTeethRead,
             // byte 2 alignment phase, byte 3 powerCoil, bytes 4-13 five 16-bit size values, then
             // security level, suspension type and axle configuration. For example, bytes 0x64,
             // 0x00 give 100.
-            UInt16 wheeTeethRead = (UInt16)((response[0] | (response[1] << 8)));
-            byte wheeTeethAlignmentPhaseRead = response[2];
+            UInt16 wheelTeethRead = (UInt16)((response[0] | (response[1] << 8)));
+            byte wheelTeethAlignmentPhaseRead = response[2];
             byte powerCoil = response[3];
             UInt16 length = (UInt16)((response[4] | (response[5] << 8)));
             UInt16 width = (UInt16)((response[6] | (response[7] << 8)));
@@ -153,8 +151,8 @@ namespace EOL_Win
             byte suspensionType = response[15];
             byte axleConfig = response[16];
 
-            // Diameter is filled from wheeTeethRead, bytes 0-1.
-            this.Diameter = wheeTeethRead;
+            // Diameter is filled from wheelTeethRead, bytes 0-1.
+            this.Diameter = wheelTeethRead;
             this.Length = length;
             this.Width = width;
             this.Height = height;
@@ -217,7 +215,7 @@ namespace EOL_Win
             UInt16 faultColor = response[6];
             // Signed readings: the two bytes are cast to Int16 before the 1/1000 scaling, so bytes
             // 0x18, 0xFC form 0xFC18, which is -1000, and give -1.0.
-            float yaw = (float)(((Int16)(response[7] | (response[8] << 8))) / 1000f);
+            float yaw = ((Int16)(response[7] | (response[8] << 8))) / 1000f;
             float latAcl = ((Int16)(response[9] | (response[10] << 8))) / 1000f;
             float aclLong = ((Int16)(response[11] | (response[12] << 8))) / 1000f;
             float aclGravity = ((Int16)(response[13] | (response[14] << 8))) / 1000f;
@@ -250,12 +248,12 @@ namespace EOL_Win
 
             // A 20-byte response: six signed 16-bit readings scaled by 1/1000 as in ReadVariables,
             // then two unsigned 32-bit little-endian counters in bytes 12-15 and 16-19.
-            float gyroYaw = (float)(((Int16)(response[0] | (response[1] << 8))) / 1000f);
-            float gyroPitch = (float)(((Int16)(response[2] | (response[3] << 8))) / 1000f);
-            float gyroRoll = (float)(((Int16)(response[4] | (response[5] << 8))) / 1000f);
-            float aclLat = (float)(((Int16)(response[6] | (response[7] << 8))) / 1000f);
-            float aclLong = (float)(((Int16)(response[8] | (response[9] << 8))) / 1000f);
-            float aclGravity = (float)(((Int16)(response[10] | (response[11] << 8))) / 1000f);
+            float gyroYaw = ((Int16)(response[0] | (response[1] << 8))) / 1000f;
+            float gyroPitch = ((Int16)(response[2] | (response[3] << 8))) / 1000f;
+            float gyroRoll = ((Int16)(response[4] | (response[5] << 8))) / 1000f;
+            float aclLat = ((Int16)(response[6] | (response[7] << 8))) / 1000f;
+            float aclLong = ((Int16)(response[8] | (response[9] << 8))) / 1000f;
+            float aclGravity = ((Int16)(response[10] | (response[11] << 8))) / 1000f;
             // Example: bytes 0x01, 0x00, 0x01, 0x00 give 1 + 65536 = 65537.
             uint gyroCounter = (uint)(response[12] | (response[13] << 8) | (response[14] << 16) | (response[15] << 24));
             uint aclCounter = (uint)(response[16] | (response[17] << 8) | (response[18] << 16) | (response[19] << 24));
@@ -449,7 +447,7 @@ namespace EOL_Win
             return raltenorTS.Set_Decrease_Valve_Mode(mode);
         }
 
-        public override bool BreakForce(byte mode)
+        public override bool BrakeForce(byte mode)
         {
             if(raltenorTS == null)
             {
@@ -462,7 +460,7 @@ namespace EOL_Win
         /// Returns 0 when there is no connection, so a zero reading alone does not show that the
         /// unit answered.
         /// </summary>
-        public override byte GetBreakForce()
+        public override byte GetBrakeForce()
         {
             if (raltenorTS == null)
             {

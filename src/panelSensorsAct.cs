@@ -328,15 +328,15 @@ namespace EOL_Win
                 // waits for the timer.
                 modelSingleton.getModel().PlusValveAct(2);
                 modelSingleton.getModel().MinusValveAct(2);
-                modelSingleton.getModel().BreakForce(Convert.ToByte(40));
+                modelSingleton.getModel().BrakeForce(Convert.ToByte(40));
                 // The timer starts only once the calls above went through, so a failed call leaves
                 // no timer running.
                 tmr.Tick += (sender, e) =>
                 {
                     // Sends the zero-force command once per tick until the model reports 0, so the
                     // window keeps responding while it waits.
-                    modelSingleton.getModel().BreakForce(Convert.ToByte(0));
-                    if (modelSingleton.getModel().GetBreakForce() != 0) return;
+                    modelSingleton.getModel().BrakeForce(Convert.ToByte(0));
+                    if (modelSingleton.getModel().GetBrakeForce() != 0) return;
                     tmr.Stop();
                     this.listLbl[0].Text = "Botão de freio";
                 };

@@ -1718,7 +1718,7 @@ namespace EOL_Win
 
         /// <summary>
         /// Tests the brake valves as a single action: MinusValveAct(2), PlusValveAct(2) and
-        /// BreakForce(40) are sent, then the operator confirms whether the brake applied. It reads
+        /// BrakeForce(40) are sent, then the operator confirms whether the brake applied. It reads
         /// ValveNamesValues[0] and [1], so the model must list at least two valves. Cancel counts
         /// as refused without failing.
         /// </summary>
@@ -1737,7 +1737,7 @@ namespace EOL_Win
                 {
                 modelSingleton.getModel().MinusValveAct(2);
                 modelSingleton.getModel().PlusValveAct(2);
-                modelSingleton.getModel().BreakForce(40);
+                modelSingleton.getModel().BrakeForce(40);
 
                 if (MessageBox.Show("O freio foi acionado?",
                         "Interação com o Usuario", MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -1761,9 +1761,9 @@ namespace EOL_Win
             this.pbStatusTest.Value++;
             this.stateMasterMachin++;
             tmrAutoTest.Enabled = true;
-            // BreakForce(0) is sent on every path, including a refusal, so the brake output always
+            // BrakeForce(0) is sent on every path, including a refusal, so the brake output always
             // ends at zero.
-            modelSingleton.getModel().BreakForce(0); //desligando as válvulas do pwm 
+            modelSingleton.getModel().BrakeForce(0); //desligando as válvulas do pwm 
             return result;
         }
 
