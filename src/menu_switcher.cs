@@ -9,17 +9,9 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Collections.Concurrent;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Xml.Serialization;
-using System.Windows.Forms.DataVisualization.Charting;
 using GalroLor.KLine;
-using GalroLor;
-using System.Net.Http;
-using Microsoft.Win32;
-using Newtonsoft.Json;
-using System.Text.Json;
 
 
 namespace EOL_Win
@@ -389,8 +381,6 @@ namespace EOL_Win
         /// <param name="e"></param>
         public void CBX_SelectedIndexChanged(object sender, EventArgs e)
         {
-            
-            ComboBox comboBoxChanged = (ComboBox)sender;
             string selectedModel = this.listCbxs[0].GetItemText(this.listCbxs[0].SelectedItem);
 
             if (!modelSingleton.getModel().GetStatusCommunication())
@@ -433,23 +423,23 @@ namespace EOL_Win
                         this.listCbxs[i].Enabled = false;
                         this.listCbxs[i].Visible = false;
 
-                        string tmp = this.listCbxs[1].GetItemText(this.listCbxs[1].SelectedItem);
+                        string selectedVariant = this.listCbxs[1].GetItemText(this.listCbxs[1].SelectedItem);
                         // The variant text chooses the model class. "Modelo" is the placeholder
                         // and yields a BasicRaltenor without touching the recipe. A real variant
                         // also stamps its DeviceName into the recipe's ModelName.
-                        if (tmp == "Modelo")
+                        if (selectedVariant == "Modelo")
                             modelSingleton.setModel(new BasicRaltenor());
-                        else if (tmp == "2S/2M")
+                        else if (selectedVariant == "2S/2M")
                         {
                             modelSingleton.setModel(new ABS2S_2M());
                             recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
                         }
-                        else if (tmp == "4S/2M")
+                        else if (selectedVariant == "4S/2M")
                         {
                             modelSingleton.setModel(new ABS4S_2M());
                             recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
                         }
-                        else if (tmp == "4S/3M")
+                        else if (selectedVariant == "4S/3M")
                         {
                             modelSingleton.setModel(new ABS4S_3M());
                             recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
@@ -476,16 +466,16 @@ namespace EOL_Win
 
                         // "TS" and "TS ABS" map to different model classes, and each copies its
                         // DeviceName into the recipe.
-                        string tmp = this.listCbxs[2].GetItemText(this.listCbxs[2].SelectedItem);
+                        string selectedVariant = this.listCbxs[2].GetItemText(this.listCbxs[2].SelectedItem);
 
-                            if (tmp == "Modelo")
+                            if (selectedVariant == "Modelo")
                                 modelSingleton.setModel(new BasicRaltenor());
-                            else if (tmp == "TS")
+                            else if (selectedVariant == "TS")
                             {
                                 modelSingleton.setModel(new TSModel());
                                 recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
                             }
-                            else if (tmp == "TS ABS")
+                            else if (selectedVariant == "TS ABS")
                             {
                                 modelSingleton.setModel(new TSABSModel());
                                 recipeSingleton.getRecipe().ModelName = modelSingleton.getModel().DeviceName;
@@ -599,9 +589,6 @@ namespace EOL_Win
         /// </summary>
         private void listValues()
         {
-            // The array is sized to the four txtLblvariables entries. Adding a fifth entry would
-            // overflow it.
-            string[] strlbvariables = new string[4];
             for (int o = 0; o < listDGV.Count; o++)
             {
                 for (int n = 0; n < txtLblvariables.Length; n++)
@@ -619,8 +606,7 @@ namespace EOL_Win
                     this.listDGV[o].Rows[n].Height = 100;
 
 
-                    strlbvariables[n] = txtLblvariables[n];
-                    switch (strlbvariables[n])
+                    switch (txtLblvariables[n])
                     {
                         case "Modelo":
                             {
@@ -841,8 +827,6 @@ namespace EOL_Win
         /// <param name="e"></param>
         private void Send_Param_Click(object sender, EventArgs e){
 
-            Button btnsender = (Button)sender;
-
             // A false result from SetFonicaRadius, meaning the device did not accept the value,
             // shows the error dialog. Otherwise nothing is shown.
             if (!SetFonicaRadius())
@@ -854,10 +838,9 @@ namespace EOL_Win
 
 
         /// <summary>
-        /// The handler only casts the sender; it changes no state.
+        /// The handler changes no state.
         /// </summary>
         private void CBX_SelectedIndexChanged(object sender, EventArgs e){            
-            ComboBox comboBoxChange = (ComboBox)sender;
         }
 
         /// <summary>
