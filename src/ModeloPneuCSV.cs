@@ -2,7 +2,7 @@
  * Keeps the tyre model catalogue in Pneus.pns beside the executable, one model per line as
  * id;width;profile;rim;diameter; with a trailing semicolon. WriteFullFile appends a model unless
  * the same four values are already stored, and uses the current line count from NumberOfLines as
- * its id. WriteModel turns each line into a display string, WriteDiamVal looks up a diameter by
+ * its id. ReadModels turns each line into a display string, ReadDiameter looks up a diameter by
  * id, and ReadFullFile shows every field in message boxes. Every method reopens the file on each
  * call and reports failures through message boxes or return values.
  */
@@ -41,15 +41,15 @@ namespace EOL_Win
                     while ((linhas = reader.ReadLine()) != null)
                     {
                         //verifica se a linha e no formato certo: ID(Não utilizar a posição 0;Largura;Perfil;Rodado;Diâmetro
-                        var assigments = linhas.Split(';');
+                        var fields = linhas.Split(';');
 
                         // Because of the trailing semicolon, a well-formed line splits into six
                         // fields with the last one empty; any other count shows a warning, but the
                         // fields are still displayed.
-                        if (assigments.Length != 6) MessageBox.Show("Arquivo corrompido!! Favor corrija");
+                        if (fields.Length != 6) MessageBox.Show("Arquivo corrompido!! Favor corrija");
 
                         //pega os valores da linha e dá um display para demonstrar os valores dos pneus
-                        foreach (var item in assigments) MessageBox.Show(item);
+                        foreach (var item in fields) MessageBox.Show(item);
                     }
                 }
             }
@@ -65,7 +65,7 @@ namespace EOL_Win
         /// the id. On a read failure, such as a missing file, it shows a notice and returns null,
         /// so callers must check for null.
         /// </summary>
-        public List<string> WriteModel()
+        public List<string> ReadModels()
         {
             try
             {
@@ -78,11 +78,11 @@ namespace EOL_Win
                     while ((linhas = reader.ReadLine()) != null)
                     {
                         //verifica se a linha e no formato certo: ID(Não utilizar a posição 0;Largura;Perfil;Rodado;Diâmetro
-                        var assigments = linhas.Split(';');
+                        var fields = linhas.Split(';');
 
                         //se a linha auxiliar for /= de null, pega os valores da linha e concatena para jogar o modelo como string para a lista.
-                        if (assigments.Length >= 5)
-                            modelo.Add(assigments[1] + "/ " + assigments[2] + "R " + assigments[3]);
+                        if (fields.Length >= 5)
+                            modelo.Add(fields[1] + "/ " + fields[2] + "R " + fields[3]);
                     }
 
                     return modelo;
@@ -97,7 +97,7 @@ namespace EOL_Win
         }
 
         //retorna o diâmetro do modelo com o id informado
-        public int WriteDiamVal(int id)
+        public int ReadDiameter(int id)
         {
             // Scans for the first line with at least five fields whose id equals the requested one
             // and returns its diameter; for example id 3 on 3;195;65;15;634; gives 634. Returns -1
@@ -112,17 +112,17 @@ namespace EOL_Win
                     while ((linhas = reader.ReadLine()) != null)
                     {
                         //verifica se a linha e no formato certo: ID(Não utilizar a posição 0;Largura;Perfil;Rodado;Diâmetro
-                        var assigments = linhas.Split(';');
+                        var fields = linhas.Split(';');
 
-                        if (assigments.Length >= 5)
+                        if (fields.Length >= 5)
                         {
                             // An id field that fails to parse leaves idvalid at 0, so such a line
                             // matches a request for id 0.
-                            int.TryParse(assigments[0], out var idvalid);
+                            int.TryParse(fields[0], out var idvalid);
                             if (idvalid == id)
                             {
                                 // A diameter field that fails to parse is returned as 0.
-                                int.TryParse(assigments[4], out var diam);
+                                int.TryParse(fields[4], out var diam);
                                 return diam;
                             }
                         }
@@ -180,12 +180,12 @@ namespace EOL_Win
                             // The duplicate test rebuilds fields 1 to 4 in the written format and
                             // compares them with the new text, so the id is ignored and an
                             // identical model under any id counts as already stored.
-                            var assigments = linhas.Split(';');
+                            var fields = linhas.Split(';');
 
                             //verifica se o modelo já está no arquivo
-                            if (assigments.Length >= 5 && assigments[1] + ";" + assigments[2] + ";" + assigments[3] +
+                            if (fields.Length >= 5 && fields[1] + ";" + fields[2] + ";" + fields[3] +
                                 ";"
-                                + assigments[4] + ";" == linhasparadicionar) repetido = true;
+                                + fields[4] + ";" == linhasparadicionar) repetido = true;
                         }
                     }
 

@@ -454,10 +454,10 @@ namespace EOL_Win
             DGVCbxs.Items.Clear();
             DGVCbxs.Style.Font = new Font("Arial", 18, FontStyle.Bold);
             DGVCbxs.Style.Alignment = DataGridViewContentAlignment.TopCenter;
-            if (mpcsv.WriteModel() != null && mpcsv.WriteModel().Count > 0)
+            if (mpcsv.ReadModels() != null && mpcsv.ReadModels().Count > 0)
             {
 
-                foreach (var item in mpcsv.WriteModel())
+                foreach (var item in mpcsv.ReadModels())
                 {
                     DGVCbxs.Items.Add(item);
                 }
@@ -659,7 +659,7 @@ namespace EOL_Win
                         // from the name in the cell as when the screen is built.
                         recipeSingleton.getRecipe().Model_Roda = (string)(listDGV[0].Rows[e.RowIndex].Cells[1].Value);
                         ID = DGVCbxs.Items.IndexOf(recipeSingleton.getRecipe().Model_Roda);
-                        recipeSingleton.getRecipe().D_Roda.SetValueCheck = mpcsv.WriteDiamVal(ID);
+                        recipeSingleton.getRecipe().D_Roda.SetValueCheck = mpcsv.ReadDiameter(ID);
 
                     }
                     else if (modelSingleton.getModel().DeviceName.Equals("TS"))
@@ -832,7 +832,7 @@ namespace EOL_Win
         {
             if (tireSingleton.getTire().tireADD)
             {
-                foreach (string item in mpcsv.WriteModel())
+                foreach (string item in mpcsv.ReadModels())
                 {
                     if (!DGVCbxs.Items.Contains(item))
                     {
@@ -844,7 +844,7 @@ namespace EOL_Win
                             DGVCbxs.Items.Remove("Adicione");
                             DGVCbxs.Value = item;
                             recipeSingleton.getRecipe().Model_Roda = item;
-                            recipeSingleton.getRecipe().D_Roda.SetValueCheck = mpcsv.WriteDiamVal(0);
+                            recipeSingleton.getRecipe().D_Roda.SetValueCheck = mpcsv.ReadDiameter(0);
 
                         }
 
