@@ -28,12 +28,12 @@ namespace EOL_Win
             _model = model;
         }        
 
-        public string getString()
+        public string getMenu()
         {
             return _menu;
         }
 
-        public void setString(string menu)
+        public void setMenu(string menu)
         {
             _menu = menu;
         }
@@ -89,7 +89,7 @@ namespace EOL_Win
             _model.setModel(model);
             // Invokes the stored callback with the current menu string; if setCallback was never
             // called, the callback is null and this call throws a NullReferenceException.
-            _model.getCallBack()(_model.getString());
+            _model.getCallBack()(_model.getMenu());
         }
 
         public void setCallback(Callback callback)
@@ -97,7 +97,7 @@ namespace EOL_Win
             _model.setCallback(callback);
         }
 
-        public void setString(string menu)
+        public void setMenu(string menu)
         {
             _model._menu = menu;
         }

@@ -4,7 +4,6 @@
  */
 using System;
 using System.Windows.Forms;
-using System.Text.Json;
 
 namespace EOL_Win
 {

@@ -13,12 +13,11 @@ namespace EOL_Win
 
         public override bool Save()
         {
-            string fileName = Filepath;
             TestNotes = "";
             // Save returns true whenever it finishes; a failed write surfaces as an exception
             // instead of false.
             string jsonString = JsonSerializer.Serialize(this);
-            File.WriteAllText(fileName, jsonString);
+            File.WriteAllText(Filepath, jsonString);
             return true;
 
         }

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using EOL_Win;
 using ABSK_ConfigWin;
 
 
@@ -219,7 +218,7 @@ namespace EOL_Win
             // From here on the singleton holds setSubMenuButton as its callback, and it is handed
             // the first menu's caption.
             modelSingleton.setCallback(setSubMenuButton);
-            modelSingleton.setString("Dispositivos"); 
+            modelSingleton.setMenu("Dispositivos"); 
         }
 
         /// <summary>
@@ -570,11 +569,9 @@ namespace EOL_Win
             EOL_Win.Properties.Settings.Default.Save();
 
             if (recipeSingleton.getRecipe().Open(name)){
-                string strdata00;
-                strdata00 = recipeSingleton.getRecipe().ModelName;
                 // Model names without a case here leave the current model unchanged; for example
                 // "ABS4S_3M" selects ABS4S_3M and "TS" selects TSModel.
-                switch(strdata00){
+                switch(recipeSingleton.getRecipe().ModelName){
                     case "ABS2S_2M":
                         modelSingleton.setModel(new ABS2S_2M());
                         break;
