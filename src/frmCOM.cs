@@ -16,11 +16,10 @@ namespace EOL_Win
     public class frmCOM : Form
     {
         private TableLayoutPanel tlpRecursos;
-        private Label LlblCOM;
+        private Label LblCOM;
         private ComboBox CbxCOM;
         private Button BtnCOM;
         private System.ComponentModel.IContainer components = null;
-        public object TryParse { get; }
         private string txtLbl = "Porta COM";
         private string txtBtn = "Conectar";
 
@@ -28,7 +27,7 @@ namespace EOL_Win
         {
             InitializeComponent();
             tlpRecursos = new TableLayoutPanel();
-            LlblCOM = new Label();
+            LblCOM = new Label();
             CbxCOM = new ComboBox();
             BtnCOM = new Button();
 
@@ -77,13 +76,13 @@ namespace EOL_Win
 
         private void createLabels()
         {         
-            LlblCOM.Enabled = true;
-            LlblCOM.Visible = true;
-            LlblCOM.Dock = DockStyle.Fill;
-            LlblCOM.Text = txtLbl;
-            LlblCOM.ForeColor = Color.Black;
-            LlblCOM.Font = new System.Drawing.Font("Arial", 10f, System.Drawing.FontStyle.Bold);
-            LlblCOM.TextAlign = ContentAlignment.TopCenter;
+            LblCOM.Enabled = true;
+            LblCOM.Visible = true;
+            LblCOM.Dock = DockStyle.Fill;
+            LblCOM.Text = txtLbl;
+            LblCOM.ForeColor = Color.Black;
+            LblCOM.Font = new System.Drawing.Font("Arial", 10f, System.Drawing.FontStyle.Bold);
+            LblCOM.TextAlign = ContentAlignment.TopCenter;
         }
 
         private void createComboBox()
@@ -117,7 +116,7 @@ namespace EOL_Win
 
         private void mountLayout()
         {
-            tlpRecursos.Controls.Add(LlblCOM, 0, 1);
+            tlpRecursos.Controls.Add(LblCOM, 0, 1);
             tlpRecursos.Controls.Add((CbxCOM), 1, 1);
             tlpRecursos.Controls.Add(BtnCOM, 2, 1);
         }

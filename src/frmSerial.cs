@@ -423,39 +423,31 @@ namespace EOL_Win
         /// </summary>
         private void Botao_Click(object sender, EventArgs e)
         {
-            var btn = (Button)sender;
-
             Close();
         }
 
         private void CBX_COM_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
 
         private void CBX_BPS_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
 
         private void CBX_BDD_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
 
         private void CBX_PAR_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
 
         private void CBX_BDP_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
 
         private void CBX_CDF_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var cbx = (ComboBox)sender;
         }
         #endregion
 
