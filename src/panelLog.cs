@@ -83,27 +83,27 @@ namespace EOL_Win
         /// <summary>
         /// Sub-grid for the device-info heading, the "Data" caption and the timestamp.
         /// </summary>
-        private TableLayoutPanel micropanel01;
+        private TableLayoutPanel tlpDeviceHeader;
         /// <summary>
         /// Sub-grid for the test list: titles in column 0 and their marks in column 1.
         /// </summary>
-        private TableLayoutPanel micropanel02;
+        private TableLayoutPanel tlpTests;
         /// <summary>
         /// Sub-grid for the result heading and the pass or fail text.
         /// </summary>
-        private TableLayoutPanel micropanel03;
+        private TableLayoutPanel tlpResult;
         /// <summary>
         /// Sub-grid with the notes box on the left and the test list on the right.
         /// </summary>
-        private TableLayoutPanel micropanel04;
+        private TableLayoutPanel tlpNotesAndTests;
         /// <summary>
         /// Sub-grid for the save button and the logo.
         /// </summary>
-        private TableLayoutPanel micropanel05;
+        private TableLayoutPanel tlpSaveAndLogo;
         /// <summary>
         /// Device info grid: two columns for ABS, four for TS.
         /// </summary>
-        private TableLayoutPanel micropanel06;
+        private TableLayoutPanel tlpDeviceInfo;
         private List<Label> listLbls;//labels principais
         private List<Label> lbllistTest;//labels dos testes
         private List<Label> lbllistInfos;//labels das infos do produto
@@ -142,12 +142,12 @@ namespace EOL_Win
         {
             #region layout
             tlpRecursos = new TableLayoutPanel();
-            micropanel01 = new TableLayoutPanel();
-            micropanel02 = new TableLayoutPanel();
-            micropanel03 = new TableLayoutPanel();
-            micropanel04 = new TableLayoutPanel();
-            micropanel05 = new TableLayoutPanel();
-            micropanel06 = new TableLayoutPanel();
+            tlpDeviceHeader = new TableLayoutPanel();
+            tlpTests = new TableLayoutPanel();
+            tlpResult = new TableLayoutPanel();
+            tlpNotesAndTests = new TableLayoutPanel();
+            tlpSaveAndLogo = new TableLayoutPanel();
+            tlpDeviceInfo = new TableLayoutPanel();
             listLbls = new List<Label>();
             lbllistInfos= new List<Label>();
             listBtns = new List<Button>();
@@ -223,11 +223,11 @@ namespace EOL_Win
                 TxtInfosRelatorioTS[9] = lbllistInfos[25].Text = modelSingleton.getModel().Width.ToString() + " mm";
                 TxtInfosRelatorioTS[10] = lbllistInfos[26].Text = modelSingleton.getModel().Height.ToString() + " mm";
                 TxtInfosRelatorioTS[11] = lbllistInfos[27].Text = modelSingleton.getModel().Length.ToString() + " mm";
-                // The enum value, cast to int, must be a valid index into the model's text array,
-                // or the lookup throws IndexOutOfRangeException.
-                TxtInfosRelatorioTS[12] = lbllistInfos[28].Text = modelSingleton.getModel().SuspensionType[(int)modelSingleton.getModel().SuspType] ?? "";
-                TxtInfosRelatorioTS[13] = lbllistInfos[29].Text = modelSingleton.getModel().Implement_Config[(int)modelSingleton.getModel().ImpTypeAxleConfig] ?? "";
-                TxtInfosRelatorioTS[14] = lbllistInfos[30].Text = modelSingleton.getModel().Security_Level[(int)modelSingleton.getModel().SecurityLevel] ?? "";
+                // The stored byte must be a valid index into the model's text array, or the lookup
+                // throws IndexOutOfRangeException.
+                TxtInfosRelatorioTS[12] = lbllistInfos[28].Text = modelSingleton.getModel().SuspensionType[modelSingleton.getModel().SuspType] ?? "";
+                TxtInfosRelatorioTS[13] = lbllistInfos[29].Text = modelSingleton.getModel().Implement_Config[modelSingleton.getModel().ImpTypeAxleConfig] ?? "";
+                TxtInfosRelatorioTS[14] = lbllistInfos[30].Text = modelSingleton.getModel().Security_Level[modelSingleton.getModel().SecurityLevel] ?? "";
             }
             // The overall result sets the text and colour of listLbls[3] and the image of
             // listSimbols[5], which mountABS and mountTS always place in the last occupied test
@@ -421,37 +421,37 @@ namespace EOL_Win
 
             tlpRecursos.RowStyles.Add(new RowStyle(SizeType.Percent, 20));
             tlpRecursos.RowStyles.Add(new RowStyle(SizeType.Absolute, 10));
-            micropanel01.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            micropanel01.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
-            micropanel01.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
-            micropanel01.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30));
+            tlpDeviceHeader.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            tlpDeviceHeader.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            tlpDeviceHeader.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+            tlpDeviceHeader.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30));
             // Adds one 10% row per test title plus a 30 px row below them. mountABS and mountTS
             // fill rows from the top, so rows with no test stay empty at the bottom.
             for (int i = 0; i < txtTestLblABS.Length; i++)
             {
-                micropanel02.RowStyles.Add(new RowStyle(SizeType.Percent, 10));
+                tlpTests.RowStyles.Add(new RowStyle(SizeType.Percent, 10));
             }
-            micropanel02.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
-            micropanel02.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 80));
-            micropanel02.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
-            micropanel03.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            micropanel03.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
-            micropanel03.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
-            micropanel04.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            micropanel04.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
-            micropanel04.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
-            micropanel05.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            micropanel05.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
-            micropanel05.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
+            tlpTests.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
+            tlpTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 80));
+            tlpTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+            tlpResult.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            tlpResult.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            tlpResult.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            tlpNotesAndTests.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            tlpNotesAndTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
+            tlpNotesAndTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
+            tlpSaveAndLogo.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            tlpSaveAndLogo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+            tlpSaveAndLogo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60));
             if (modelSingleton.getModel().DeviceModelName.Equals("ABS"))
             {
                 for (int k = 0; k < 5; k++)
                 {
                     // 100/5 is integer division, giving 20% to each of the five rows.
-                    micropanel06.RowStyles.Add(new RowStyle(SizeType.Percent, 100/5 ));
+                    tlpDeviceInfo.RowStyles.Add(new RowStyle(SizeType.Percent, 100/5 ));
                 }
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
             }
             else if (modelSingleton.getModel().DeviceModelName.Equals("TS"))
             {
@@ -459,38 +459,38 @@ namespace EOL_Win
                 // divided into 4 columns give 8 rows.
                 for (int k = 0; k < 8; k++)
                 {
-                    micropanel06.RowStyles.Add(new RowStyle(SizeType.Percent, 13));
+                    tlpDeviceInfo.RowStyles.Add(new RowStyle(SizeType.Percent, 13));
                 }
                 
                 // The columns hold titles, values, titles, values. The third column is the widest
                 // because it carries the longer second set of titles.
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
-                micropanel06.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
+                tlpDeviceInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20));
             }
 
                 tlpRecursos.Dock = DockStyle.Fill;
-            micropanel01.Dock = DockStyle.Fill;
-            micropanel02.Dock = DockStyle.Fill;
-            micropanel03.Dock = DockStyle.Fill;
-            micropanel04.Dock = DockStyle.Fill;
-            micropanel05.Dock = DockStyle.Fill;
-            micropanel06.Dock = DockStyle.Fill;
+            tlpDeviceHeader.Dock = DockStyle.Fill;
+            tlpTests.Dock = DockStyle.Fill;
+            tlpResult.Dock = DockStyle.Fill;
+            tlpNotesAndTests.Dock = DockStyle.Fill;
+            tlpSaveAndLogo.Dock = DockStyle.Fill;
+            tlpDeviceInfo.Dock = DockStyle.Fill;
         }
         private void mountLayout()
         {
             // Only outer rows 1 to 6 receive controls. Rows 0 and 7 stay empty as spacers.
-            tlpRecursos.Controls.Add(micropanel03, 0, 1);
-            tlpRecursos.Controls.Add(micropanel01, 0, 2);
-            tlpRecursos.Controls.Add(micropanel06, 0, 3);
+            tlpRecursos.Controls.Add(tlpResult, 0, 1);
+            tlpRecursos.Controls.Add(tlpDeviceHeader, 0, 2);
+            tlpRecursos.Controls.Add(tlpDeviceInfo, 0, 3);
             tlpRecursos.Controls.Add(listLbls[2], 0, 4);
-            tlpRecursos.Controls.Add(micropanel04, 0, 5);
-            tlpRecursos.Controls.Add(micropanel05, 0, 6);
+            tlpRecursos.Controls.Add(tlpNotesAndTests, 0, 5);
+            tlpRecursos.Controls.Add(tlpSaveAndLogo, 0, 6);
 
-            micropanel01.Controls.Add(listLbls[1], 0, 0);
-            micropanel01.Controls.Add(listLbls[4], 1, 0);
-            micropanel01.Controls.Add(listLbls[5], 2, 0);
+            tlpDeviceHeader.Controls.Add(listLbls[1], 0, 0);
+            tlpDeviceHeader.Controls.Add(listLbls[4], 1, 0);
+            tlpDeviceHeader.Controls.Add(listLbls[5], 2, 0);
             // i is passed by value, so the row count reached inside mountABS or mountTS does not
             // come back here. It is reset to 0 before each later use.
             int i = 0;
@@ -505,12 +505,12 @@ namespace EOL_Win
             }
 
 
-            micropanel03.Controls.Add(listLbls[0], 0, 0);
-            micropanel03.Controls.Add(listLbls[3], 1, 0);
-            micropanel04.Controls.Add(tbxTerminal, 0, 0);
-            micropanel04.Controls.Add(micropanel02, 1, 0);
-            micropanel05.Controls.Add(listBtns[0], 0, 0);
-            micropanel05.Controls.Add(pbxLogo, 1, 0);
+            tlpResult.Controls.Add(listLbls[0], 0, 0);
+            tlpResult.Controls.Add(listLbls[3], 1, 0);
+            tlpNotesAndTests.Controls.Add(tbxTerminal, 0, 0);
+            tlpNotesAndTests.Controls.Add(tlpTests, 1, 0);
+            tlpSaveAndLogo.Controls.Add(listBtns[0], 0, 0);
+            tlpSaveAndLogo.Controls.Add(pbxLogo, 1, 0);
             if (modelSingleton.getModel().DeviceModelName.Equals("ABS"))
             {
                 i = 0;
@@ -518,8 +518,8 @@ namespace EOL_Win
                 // column 1.
                 for (; i < txtLblProdutoABS.Length / 2; i++)
                 {
-                    micropanel06.Controls.Add(lbllistInfos[i], 0, i);
-                    micropanel06.Controls.Add(lbllistInfos[(txtLblProdutoABS.Length / 2) + i], 1, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[i], 0, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[(txtLblProdutoABS.Length / 2) + i], 1, i);
                 }
             }
             if (modelSingleton.getModel().DeviceModelName.Equals("TS"))
@@ -529,10 +529,10 @@ namespace EOL_Win
                 // 1, title i + 8 in column 2 and value i + 24 in column 3.
                 for (; i < txtLblProdutoTS.Length/4; i++)
                 {
-                    micropanel06.Controls.Add(lbllistInfos[i], 0, i);
-                    micropanel06.Controls.Add(lbllistInfos[i + txtLblProdutoTS.Length/4], 2, i);
-                    micropanel06.Controls.Add(lbllistInfos[i + txtLblProdutoTS.Length/2], 1, i);
-                    micropanel06.Controls.Add(lbllistInfos[i + (3*txtLblProdutoTS.Length/4)], 3, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[i], 0, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[i + txtLblProdutoTS.Length/4], 2, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[i + txtLblProdutoTS.Length/2], 1, i);
+                    tlpDeviceInfo.Controls.Add(lbllistInfos[i + (3*txtLblProdutoTS.Length/4)], 3, i);
                 }
             }
         }
@@ -544,32 +544,32 @@ namespace EOL_Win
         /// </summary>
         private void mountTS(int i)
         {
-            micropanel02.Controls.Add(listSimbols[0], 1, i);
-            micropanel02.Controls.Add(lbllistTest[0], 0, i);
+            tlpTests.Controls.Add(listSimbols[0], 1, i);
+            tlpTests.Controls.Add(lbllistTest[0], 0, i);
             i++;
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Voltage))
             {
-                micropanel02.Controls.Add(listSimbols[1], 1, i);
-                micropanel02.Controls.Add(lbllistTest[1], 0, i);
+                tlpTests.Controls.Add(listSimbols[1], 1, i);
+                tlpTests.Controls.Add(lbllistTest[1], 0, i);
                 i++;
             }
-            micropanel02.Controls.Add(listSimbols[2], 1, i);
-            micropanel02.Controls.Add(lbllistTest[2], 0, i);
+            tlpTests.Controls.Add(listSimbols[2], 1, i);
+            tlpTests.Controls.Add(lbllistTest[2], 0, i);
             i++;
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Speed))
             {
-                micropanel02.Controls.Add(listSimbols[3], 1, i);
-                micropanel02.Controls.Add(lbllistTest[3], 0, i);
+                tlpTests.Controls.Add(listSimbols[3], 1, i);
+                tlpTests.Controls.Add(lbllistTest[3], 0, i);
                 i++;
             }
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Valves))
             {
-                micropanel02.Controls.Add(listSimbols[4], 1, i);
-                micropanel02.Controls.Add(lbllistTest[4], 0, i);
+                tlpTests.Controls.Add(listSimbols[4], 1, i);
+                tlpTests.Controls.Add(lbllistTest[4], 0, i);
                 i++;
             }
-            micropanel02.Controls.Add(listSimbols[5], 1, i);
-            micropanel02.Controls.Add(lbllistTest[5], 0, i);
+            tlpTests.Controls.Add(listSimbols[5], 1, i);
+            tlpTests.Controls.Add(lbllistTest[5], 0, i);
         }
         /// <summary>
         /// Same top-down packing for ABS. With only Voltage and Lamps offered, Voltage takes row 0,
@@ -579,31 +579,31 @@ namespace EOL_Win
         {
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Voltage))
             {
-                micropanel02.Controls.Add(listSimbols[1], 1, i);
-                micropanel02.Controls.Add(lbllistTest[1], 0, i);
+                tlpTests.Controls.Add(listSimbols[1], 1, i);
+                tlpTests.Controls.Add(lbllistTest[1], 0, i);
                 i++;
             }
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Speed))
             {
-                micropanel02.Controls.Add(listSimbols[2], 1, i);
-                micropanel02.Controls.Add(lbllistTest[2], 0, i);
+                tlpTests.Controls.Add(listSimbols[2], 1, i);
+                tlpTests.Controls.Add(lbllistTest[2], 0, i);
                 i++;
             }
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Valves))
             {
-                micropanel02.Controls.Add(listSimbols[3], 1, i);
-                micropanel02.Controls.Add(lbllistTest[3], 0, i);
+                tlpTests.Controls.Add(listSimbols[3], 1, i);
+                tlpTests.Controls.Add(lbllistTest[3], 0, i);
                 i++;
             }
             if (modelSingleton.getModel().isTestAvaliable(TestTypes.Lamps))
             {
 
-                micropanel02.Controls.Add(listSimbols[4], 1, i);
-                micropanel02.Controls.Add(lbllistTest[4], 0, i);
+                tlpTests.Controls.Add(listSimbols[4], 1, i);
+                tlpTests.Controls.Add(lbllistTest[4], 0, i);
                 i++;
             }
-            micropanel02.Controls.Add(listSimbols[5], 1, i);
-            micropanel02.Controls.Add(lbllistTest[5], 0, i);
+            tlpTests.Controls.Add(listSimbols[5], 1, i);
+            tlpTests.Controls.Add(lbllistTest[5], 0, i);
         }
         /// <summary>
         /// The box stays enabled and editable so the operator can type notes, in blue Arial 12 with
