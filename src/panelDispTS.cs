@@ -494,8 +494,6 @@ namespace EOL_Win
         /// </summary>
         private void Send_Param_Click(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
-
             if (!SetFonicaRadius())
             {
                 MessageBox.Show("Error setting radius. Try restoring factory settings");
@@ -504,7 +502,6 @@ namespace EOL_Win
 
         private void CBX_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ComboBox cbx = (ComboBox)sender;
         }
 
         /// <summary>

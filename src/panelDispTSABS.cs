@@ -114,14 +114,10 @@ namespace EOL_Win
         }
         /// <summary>
         /// Adds one row per label to each grid, with the label as row header and the unit in cell
-        /// 1. It then puts a fixed value in cell 0 by matching the header text. The arrays list and
-        /// list2 are sized 4 and 10 to match the label arrays, so adding a label without enlarging
-        /// them throws IndexOutOfRangeException.
+        /// 1. It then puts a fixed value in cell 0 by matching the header text.
         /// </summary>
         void listValues()
         {
-            string[] list = new string[4];
-            string[] list2 = new string[10];
             for (int i = 0; i < listDGV.Count; i++)
             {
                 if (i == 0)
@@ -142,10 +138,9 @@ namespace EOL_Win
                         listDGV[i].Rows[j].Cells[0].ReadOnly = true;
                         listDGV[i].Rows[j].Cells[1].ReadOnly = true;
 
-                        list[j] = txtLblvariablesABS[j];
                         // A header that matches no case leaves cell 0 empty, so renaming a label
                         // here also requires changing the matching case text.
-                        switch (list[j])
+                        switch (txtLblvariablesABS[j])
                         {
                             case "Modelo":
                                 listDGV[i].Rows[j].Cells[0].Value = "4S_2M";
@@ -178,8 +173,7 @@ namespace EOL_Win
                         listDGV[i].Rows[j].Cells[0].ReadOnly = true;
                         listDGV[i].Rows[j].Cells[1].ReadOnly = true;
 
-                        list2[j] = txtLblvariablesTS[j];
-                        switch (list2[j])
+                        switch (txtLblvariablesTS[j])
                         {
                             case "Fabricante":
                                 listDGV[i].Rows[j].Cells[0].Value = "Vorle";
@@ -411,14 +405,12 @@ namespace EOL_Win
         /// </summary>
         private void Send_Param_Click(object sender, System.EventArgs e)
         {
-            Button btn = (Button)sender;
             if(!SetFonicaRadius())
                 MessageBox.Show("Error setting radius. Try restoring factory settings"); 
         }
 
         private void CBX_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ComboBox cb = (ComboBox)sender;
         }
         /// <summary>
         /// Computes (D_Roda / 2 * 100) / R_fonica, which is half the recipe diameter as a
