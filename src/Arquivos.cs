@@ -35,14 +35,11 @@ namespace EOL_Win
                 {
                     using StreamReader aux = new StreamReader(local);
 
-                    char[] delimiter = { (char)';' };
+                    char[] delimiter = { ';' };
 
                     linha = aux.ReadLine();      //Versão
-                    linha.Split();
                     linha = aux.ReadLine();      //Produto
-                    linha.Split();
                     linha = aux.ReadLine();      //Tabela
-                    linha.Split();
                     linha = aux.ReadLine();      //PROTECAO
                     string[] Pro = linha.Split();
                     // The first space-separated token of the fourth line sets the row count; more

@@ -10,7 +10,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Design;
 using System.Windows.Forms;
 namespace EOL_Win
 {

@@ -28,7 +28,7 @@ namespace EOL_Win
         private List<ucPressDisplay> listTach;
 
         /// <summary>
-        /// Index 0 is wired to Btn_ABS and index 1 to Btn_TS; Toogle_ABS and Toogle_TS overwrite
+        /// Index 0 is wired to Btn_ABS and index 1 to Btn_TS; Toggle_ABS and Toggle_TS overwrite
         /// these entries to track the shown caption.
         /// </summary>
         private string[] txtBtns = new string[2] { "Abrir ABS", "Abrir TS"};
@@ -156,7 +156,7 @@ namespace EOL_Win
         /// Switches the ABS caption between "Fechar ABS" and "Abrir ABS" and keeps clickABS
         /// matching the caption.
         /// </summary>
-        private void Toogle_ABS()
+        private void Toggle_ABS()
         {
             if (!clickABS)
             { 
@@ -173,7 +173,7 @@ namespace EOL_Win
         /// <summary>
         /// Same toggle for the TS button and clickTS.
         /// </summary>
-        private void Toogle_TS()
+        private void Toggle_TS()
         {
             if (!clickTS)
             {
@@ -193,14 +193,12 @@ namespace EOL_Win
         /// </summary>
         private void Btn_ABS(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
-            Toogle_ABS();
+            Toggle_ABS();
         }
 
         private void Btn_TS(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
-            Toogle_TS();
+            Toggle_TS();
         }
     }
 }

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using WForms = System.Windows.Forms;
 
 namespace EOL_Win
 {
@@ -340,9 +339,9 @@ namespace EOL_Win
         {
             // AclGravity, AclLat and AclLong are drawn as the bars named X, Y and Z at positions
             // 0, 1 and 2.
-            float x = (float)modelSingleton.getModel().AclGravity;
-            float y = (float)modelSingleton.getModel().AclLat;
-            float z = (float)modelSingleton.getModel().AclLong;
+            float x = modelSingleton.getModel().AclGravity;
+            float y = modelSingleton.getModel().AclLat;
+            float z = modelSingleton.getModel().AclLong;
 
             chtAcl.Series["X"].Points.AddXY(0, x);
             chtAcl.Series["Y"].Points.AddXY(1, y);
@@ -381,9 +380,9 @@ namespace EOL_Win
         {
             // Yaw, pitch and roll fill the series X, Y and Z, keeping only the latest reading as
             // the accelerometer chart does; this chart has no level colouring.
-            float Yaw = (float)modelSingleton.getModel().GyroYaw;
-            float Pitch = (float)modelSingleton.getModel().GyroPitch;
-            float Roll = (float)modelSingleton.getModel().GyroRoll;
+            float Yaw = modelSingleton.getModel().GyroYaw;
+            float Pitch = modelSingleton.getModel().GyroPitch;
+            float Roll = modelSingleton.getModel().GyroRoll;
 
             chtGyro.Series["X"].Points.AddXY(0, Yaw);
             chtGyro.Series["Y"].Points.AddXY(1, Pitch);
