@@ -2,8 +2,8 @@
  * Builds the end-of-line PDF report from three sources: the string array given to the constructor,
  * the shared model from ModelSingleton and the shared recipe from RecipeSingleton. The constructor
  * stores the array under the ABS or TS field according to the model name at that moment.
- * PdfGeneation reads the same name again to choose the matching parameter rows and test rows, so
- * the model must not change between the two calls. PdfGeneation writes the title, timestamp, logo,
+ * PdfGeneration reads the same name again to choose the matching parameter rows and test rows, so
+ * the model must not change between the two calls. PdfGeneration writes the title, timestamp, logo,
  * overall result icon, parameter table, pass/fail table and notes, then opens the file.
  * CreateCellText and CreateCellImage add striped, ruled cells to the tables.
  */
@@ -34,7 +34,7 @@ namespace EOL_Win
 
         /// <summary>
         /// These hold the process-wide instances, so the report shows whatever model and recipe are
-        /// current when PdfGeneation runs.
+        /// current when PdfGeneration runs.
         /// </summary>
         ModelSingleton modelSingleton = ModelSingleton.Instance;
         RecipeSingleton recipeSingleton = RecipeSingleton.Instance;
@@ -60,7 +60,7 @@ namespace EOL_Win
         /// caminho is the output path, and FileMode.Create overwrites any existing file there. The
         /// whole report is written in one pass and the finished file is then handed to the shell.
         /// </summary>
-        public void PdfGeneation(String caminho)
+        public void PdfGeneration(String caminho)
         {
 
             // Every page margin is a multiple of this factor: 15 times it on the left, right and
@@ -74,11 +74,11 @@ namespace EOL_Win
             using FileStream fs = new FileStream(caminho, FileMode.Create);
             PdfWriter writer = PdfWriter.GetInstance(doc, fs);
 
-            int hasPageNumber = 2;
+            int pageNumberMode = 2;
 
             // The handler is registered before doc.Open so it also receives the first page's
             // events.
-            writer.PageEvent = new RodapeRelatorioPDF(hasPageNumber);
+            writer.PageEvent = new RodapeRelatorioPDF(pageNumberMode);
 
             Font fontTitle = new Font(fontBase, 32, Font.BOLD, BaseColor.Black);
             Font fontSubtitle = new Font(fontBase, 20, Font.BOLD, BaseColor.Black);
@@ -101,12 +101,7 @@ namespace EOL_Win
             string sDataHora = "Gerado em " + DateTime.Now.ToShortDateString() + " às " + DateTime.Now.ToShortTimeString() + "\n";
 
 
-            string pastaResources = "Resources";
-            string pastaImages = "images";
             string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
-
-            string resourcesPath = Path.Combine(baseDirectory, pastaResources);
-            string imagensPath = Path.Combine(baseDirectory, pastaImages);
 
             // The logo and all status icons are read straight from the application's base
             // directory.
@@ -156,12 +151,12 @@ namespace EOL_Win
             doc.Add(paragraphResult);
 
             // Add image
-            String test1Img = System.IO.Path.Combine(baseDirectory, "Reprovado.png");
-            String test2Img = System.IO.Path.Combine(baseDirectory, "Aprovado.png");
+            String failedImg = System.IO.Path.Combine(baseDirectory, "Reprovado.png");
+            String approvedImg = System.IO.Path.Combine(baseDirectory, "Aprovado.png");
             // When TestResult is true Aprovado.png is used, otherwise Reprovado.png. The icon is
             // drawn at an absolute position beside the "Resultado:" heading rather than in the
             // text flow.
-            iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(recipeSingleton.getRecipe().TestResult ? test2Img : test1Img);
+            iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(recipeSingleton.getRecipe().TestResult ? approvedImg : failedImg);
 
             image.Alignment = Element.ALIGN_LEFT;
 
@@ -288,11 +283,11 @@ namespace EOL_Win
             CreateCellText(tablePassFailOnly, "Teste", 1, true);
             CreateCellText(tablePassFailOnly, "Resultado", 1, true);
 
-            String check1Img = System.IO.Path.Combine(baseDirectory, "confirme.png");
-            String test3Img = System.IO.Path.Combine(baseDirectory, "botao-x.png");
+            String checkImg = System.IO.Path.Combine(baseDirectory, "confirme.png");
+            String crossImg = System.IO.Path.Combine(baseDirectory, "botao-x.png");
             // This first choice only seeds the variable; each row below reassigns it from its own
             // test before it is used.
-            String testImg = recipeSingleton.getRecipe().Voltage.Approved ? check1Img : test3Img;
+            String testImg = recipeSingleton.getRecipe().Voltage.Approved ? checkImg : crossImg;
 
 
             if (modelSingleton.getModel().DeviceModelName.Equals("ABS"))
@@ -302,7 +297,7 @@ namespace EOL_Win
                 // matching recipe entry's Approved flag.
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                 {
-                    testImg = recipeSingleton.getRecipe().Voltage.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Voltage.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Bateria", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -310,7 +305,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                 {
-                    testImg = recipeSingleton.getRecipe().Speed.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Speed.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Velocidade", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -318,7 +313,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Pressure))
                 {
-                    testImg = recipeSingleton.getRecipe().Pressure.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Pressure.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Pressões", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -326,7 +321,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Valves))
                 {
-                    testImg = recipeSingleton.getRecipe().Valves.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Valves.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Valvulas", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -334,7 +329,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Lamps))
                 {
-                    testImg = recipeSingleton.getRecipe().Lamps.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Lamps.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Lampada", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -348,7 +343,7 @@ namespace EOL_Win
                 // ParametersYawAcl.
                 if (modelSingleton.getModel().isTSTestAvaliable(DispModels.TSTestTypes.Params))
                 {
-                    testImg = recipeSingleton.getRecipe().ParametersTS.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().ParametersTS.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Configuração de Parâmetros", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -356,7 +351,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                 {
-                    testImg = recipeSingleton.getRecipe().Voltage.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Voltage.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Tensão", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -364,7 +359,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTSTestAvaliable(DispModels.TSTestTypes.Acelerometer))
                 {
-                    testImg = recipeSingleton.getRecipe().ParametersYawAcl.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().ParametersYawAcl.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Posição", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -372,7 +367,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                 {
-                    testImg = recipeSingleton.getRecipe().Speed.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Speed.Approved ? checkImg : crossImg;
 
                     CreateCellText(tablePassFailOnly, "Velocidade", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -380,7 +375,7 @@ namespace EOL_Win
 
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Valves))
                 {
-                    testImg = recipeSingleton.getRecipe().Valves.Approved ? check1Img : test3Img;
+                    testImg = recipeSingleton.getRecipe().Valves.Approved ? checkImg : crossImg;
                     
                     CreateCellText(tablePassFailOnly, "Válvulas", 1, false);
                     CreateCellImage(tablePassFailOnly, testImg, 20, 20);
@@ -391,7 +386,7 @@ namespace EOL_Win
             // This last row is added for every model. It shows the overall TestResult, the same
             // flag that chose the large result icon.
             CreateCellText(tablePassFailOnly, "Erros", 1, false);
-            testImg = recipeSingleton.getRecipe().TestResult == true ? check1Img : test3Img;
+            testImg = recipeSingleton.getRecipe().TestResult == true ? checkImg : crossImg;
             CreateCellImage(tablePassFailOnly, testImg, 20, 20);
 
             doc.Add(tablePassFailOnly);

@@ -842,12 +842,12 @@ namespace EOL_Win
                     if (modelSingleton.getModel().DeviceModelName.Equals("ABS"))
                     {
                         PDFGenerate pdfGenerate = new PDFGenerate(txtInfosRelatorio);
-                        pdfGenerate.PdfGeneation(inputFileName);
+                        pdfGenerate.PdfGeneration(inputFileName);
                     }
                     else if (modelSingleton.getModel().DeviceModelName.Equals("TS"))
                     {
                         PDFGenerate pdfGenerate = new PDFGenerate(txtInfosRelatoriosTS);
-                        pdfGenerate.PdfGeneation(inputFileName);
+                        pdfGenerate.PdfGeneration(inputFileName);
                     }
                 }    
             }
