@@ -1,8 +1,8 @@
 /*
  * Builds the end-of-line test screen and runs the automatic test as a state machine ticked by a
  * static WinForms timer. Each tick of tmrAutoTest picks the ABS or TS sequence by DeviceModelName
- * and runs the step indexed by stateMasterMachin. The step, or the test method it calls, advances
- * that index, so the speed check can span many ticks through stateSlaveMachin. Each step stores
+ * and runs the step indexed by stateMasterMachine. The step, or the test method it calls, advances
+ * that index, so the speed check can span many ticks through stateSlaveMachine. Each step stores
  * its verdict in a recipe Approved flag, marks a status picture and clears resultTest on failure.
  * A one-second timer counts elapsed time and the speed countdown, and the last step saves the log
  * and verdict to the recipe.
@@ -23,13 +23,13 @@ namespace EOL_Win
         /// incrementing it in its case. The other test methods advance it when their check is done.
         /// The Cancel button forces it to 7 so the next tick finalizes the run.
         /// </summary>
-        private short stateMasterMachin;
+        private short stateMasterMachine;
         /// <summary>
         /// Sub-step of testSpeedSensors: 0 prepares the first sensor, 1 samples readings until
-        /// every sensor passes or times out, and 2 wraps up and advances stateMasterMachin. It is
+        /// every sensor passes or times out, and 2 wraps up and advances stateMasterMachine. It is
         /// put back to 0 on start, on reset and at the end of each sequence.
         /// </summary>
-        private short stateSlaveMachin;
+        private short stateSlaveMachine;
 
         /// <summary>
         /// Static, so every panel instance shares one auto-test timer. Each new panel attaches its
@@ -158,8 +158,8 @@ namespace EOL_Win
         };
 
         private TableLayoutPanel tlpRecursos;
-        private TableLayoutPanel micropanel01;
-        private TableLayoutPanel micropanel02;
+        private TableLayoutPanel tlpControls;
+        private TableLayoutPanel tlpTests;
         private TableLayoutPanel labelPanel;
         private TableLayoutPanel timePanel;
         private FlowLayoutPanel flpButtons;
@@ -217,8 +217,8 @@ namespace EOL_Win
         public  panelsAutoTest(Panel container) : base(container)
         {
             this.tlpRecursos = new TableLayoutPanel();
-            this.micropanel01 = new TableLayoutPanel();
-            this.micropanel02 = new TableLayoutPanel();
+            this.tlpControls = new TableLayoutPanel();
+            this.tlpTests = new TableLayoutPanel();
             this.labelPanel = new TableLayoutPanel();
             this.timePanel = new TableLayoutPanel();
 
@@ -277,7 +277,7 @@ namespace EOL_Win
         /// <summary>
         /// Hides the base member with a static one that reports isTesting.
         /// </summary>
-        public static new bool Testing() { return isTesting; }
+        public static bool Testing() { return isTesting; }
 
         /// <summary>
         /// Runs one step per tick until tested is set. The timer is disabled while the step runs
@@ -349,7 +349,7 @@ namespace EOL_Win
 
         /// <summary>
         /// ABS sequence: 0 start, 2 voltage, 3 speed, 4 valves, 5 lamps, 6 fault clearing, 7
-        /// finish. Each call runs only the case for the current stateMasterMachin and restarts the
+        /// finish. Each call runs only the case for the current stateMasterMachine and restarts the
         /// timer, so the next tick continues with the next step.
         /// </summary>
         private void AutoTestMachineABS()
@@ -362,7 +362,7 @@ namespace EOL_Win
                                             listBtns[0].ForeColor = Color.White;
                                             listBtns[2].Enabled = true;
                                             listBtns[2].ForeColor = Color.White;
-                        switch (this.stateMasterMachin)
+                        switch (this.stateMasterMachine)
                         {
 
                             // Starts a run: the verdict is set to true, progress is cleared, the
@@ -373,10 +373,10 @@ namespace EOL_Win
                                 resultTest = true;//Inicializar a variável que armazena o resultado do teste como verdadeiro, e caso algum teste seja reprovado o resultado será alterado
                                 this.pbStatusTest.Value = 0;
                                 this.listLbls[0].Text = "Teste " + modelSingleton.getModel().DeviceName;
-                                stateSlaveMachin = 0;
+                                stateSlaveMachine = 0;
                                 // The next tick goes straight to the voltage step, so case 1 is
                                 // not part of this path.
-                                stateMasterMachin = 2;
+                                stateMasterMachine = 2;
 
                                 this.tbxTerminal.Visible = true; //indica para o operador que o terminal de observação de mensagens estará disponível
                                 this.tbxTerminal.Text = "Veiculo: " + recipeSingleton.getRecipe().Nchassis.SetLabelCheck + "\n";
@@ -411,14 +411,14 @@ namespace EOL_Win
                                     resultTest = false;
                                 }
                                 this.Update();
-                                this.stateMasterMachin ++;
+                                this.stateMasterMachine ++;
 
                                 tmrAutoTest.Start();
                                 break;
 
                             // Pattern shared by states 2 to 5. When the check is available, its
                             // test method runs and stores its verdict, and the method itself moves
-                            // stateMasterMachin on once it has finished. An unavailable check is
+                            // stateMasterMachine on once it has finished. An unavailable check is
                             // skipped by incrementing here.
                             case 2: //Teste do módulo de tensão
 
@@ -429,7 +429,7 @@ namespace EOL_Win
                                     // finished, so the status picture is drawn only after it has
                                     // moved on. testVoltage always advances, so here the picture
                                     // is drawn on the first call.
-                                    if (this.stateMasterMachin != 2)
+                                    if (this.stateMasterMachine != 2)
                                     {
                                         if (recipeSingleton.getRecipe().Voltage.Approved)//Verificação se a tensão foi aprovada
                                         {
@@ -444,7 +444,7 @@ namespace EOL_Win
                                 }
                                 else
                                 {
-                                    stateMasterMachin++;
+                                    stateMasterMachine++;
                                 }
                                 tmrAutoTest.Start();
                                 break;
@@ -458,7 +458,7 @@ namespace EOL_Win
                                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                                 {
                                     recipeSingleton.getRecipe().Speed.Approved = testSpeedSensors();
-                                    if (this.stateMasterMachin != 3)
+                                    if (this.stateMasterMachine != 3)
                                     {
                                         if (recipeSingleton.getRecipe().Speed.Approved)
                                         {
@@ -473,7 +473,7 @@ namespace EOL_Win
                                 }
                                 else
                                 {
-                                    stateMasterMachin++;
+                                    stateMasterMachine++;
                                 }
                                 tmrAutoTest.Start();
                                 break;
@@ -485,7 +485,7 @@ namespace EOL_Win
                                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Valves))
                                 {
                                     recipeSingleton.getRecipe().Valves.Approved = testValveABS();
-                                    if (this.stateMasterMachin != 4)
+                                    if (this.stateMasterMachine != 4)
                                     {
                                         if (recipeSingleton.getRecipe().Valves.Approved)
                                         {
@@ -500,7 +500,7 @@ namespace EOL_Win
                                 }
                                 else
                                 {
-                                    stateMasterMachin++;
+                                    stateMasterMachine++;
                                 }
                                 tmrAutoTest.Start();
                                 break;
@@ -512,7 +512,7 @@ namespace EOL_Win
                                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Lamps))
                                 {
                                     recipeSingleton.getRecipe().Lamps.Approved = testLamps();
-                                    if (this.stateMasterMachin != 5)
+                                    if (this.stateMasterMachine != 5)
                                     {
                                         if (recipeSingleton.getRecipe().Lamps.Approved)
                                         {
@@ -528,7 +528,7 @@ namespace EOL_Win
                                 }
                                 else
                                 {
-                                    stateMasterMachin++;
+                                    stateMasterMachine++;
                                 }
                                 tmrAutoTest.Start();
                                 break;
@@ -552,7 +552,7 @@ namespace EOL_Win
 
                                     this.tbxTerminal.Text += "Existem erros a serem corrigidos em " + modelSingleton.getModel().DeviceName + "\n";
                                 }
-                                this.stateMasterMachin++;
+                                this.stateMasterMachine++;
                                 tmrAutoTest.Start();
                                 break;
 
@@ -578,8 +578,8 @@ namespace EOL_Win
                                 // habilitar o botão reset
                                 this.listBtns[0].Enabled = true;
                                 this.listBtns[1].Enabled = false;
-                                stateMasterMachin = 0;
-                                stateSlaveMachin = 0;
+                                stateMasterMachine = 0;
+                                stateSlaveMachine = 0;
                                 isTesting = false;
                                 tested = true;
                                 // stopTimer disables both timers and clears timerStarted; the Stop
@@ -605,7 +605,7 @@ namespace EOL_Win
             listBtns[0].ForeColor = Color.White;
             listBtns[2].Enabled = true;
             listBtns[2].ForeColor = Color.White;
-            switch (this.stateMasterMachin)
+            switch (this.stateMasterMachine)
             {
                 // Unlike the ABS start, the headers are appended to the existing terminal text,
                 // and the next state is 1, so the parameter check runs.
@@ -613,8 +613,8 @@ namespace EOL_Win
                     resultTest = true;//Inicializar a variável que armazena o resultado do teste como verdadeiro, e caso algum teste seja reprovado o resultado será alterado
                     this.pbStatusTest.Value = 0;
                     this.listLbls[0].Text = "Teste " + modelSingleton.getModel().DeviceName;
-                    stateSlaveMachin = 0;
-                    stateMasterMachin++;
+                    stateSlaveMachine = 0;
+                    stateMasterMachine++;
 
                     this.tbxTerminal.Visible = true; //indica para o operador que o terminal de observação de mensagens estará disponível
                     this.tbxTerminal.Text += "Modelo do Implemento: " + recipeSingleton.getRecipe().ChassisInfo + "\n";
@@ -645,7 +645,7 @@ namespace EOL_Win
                         this.listSimbols[0].Image = Resources.botao_x;//Indica falha com as imagens nos simbolos de indicação de conclusão de teste
                         resultTest = false;
                     }
-                    this.stateMasterMachin++;
+                    this.stateMasterMachine++;
                     tmrAutoTest.Start();
                     break;
 
@@ -654,7 +654,7 @@ namespace EOL_Win
                     if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                     {
                         recipeSingleton.getRecipe().Voltage.Approved = testVoltage();
-                        if (this.stateMasterMachin != 2)
+                        if (this.stateMasterMachine != 2)
                         {
                             if (recipeSingleton.getRecipe().Voltage.Approved)//Verificação se a tensão foi aprovada
                             {
@@ -671,7 +671,7 @@ namespace EOL_Win
                     }
                     else
                     {
-                        stateMasterMachin++;
+                        stateMasterMachine++;
                     }
                     tmrAutoTest.Start();
                     break;
@@ -689,7 +689,7 @@ namespace EOL_Win
                         this.listSimbols[2].Image = Resources.botao_x; //Indica falha com as imagens nos simbolos de indicação de conclusão de teste
                         resultTest = false;
                     }
-                    this.stateMasterMachin++; //incrementa a máquina de estado para o próximo estado ser executado
+                    this.stateMasterMachine++; //incrementa a máquina de estado para o próximo estado ser executado
                     tmrAutoTest.Start(); //inicializa o temporizador para continuar a ativar os novos estados
                     break;
                 
@@ -697,7 +697,7 @@ namespace EOL_Win
                     if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                     {
                         recipeSingleton.getRecipe().Speed.Approved = testSpeedSensors();
-                        if (this.stateMasterMachin != 4)
+                        if (this.stateMasterMachine != 4)
                         {
                             if (recipeSingleton.getRecipe().Speed.Approved)
                             {
@@ -712,7 +712,7 @@ namespace EOL_Win
                     }
                     else
                     {
-                        stateMasterMachin++;
+                        stateMasterMachine++;
                     }
                     tmrAutoTest.Start();
                     break;
@@ -724,7 +724,7 @@ namespace EOL_Win
                         // selects the default image for any index outside 0 to 3.
                         SelectPneu(100, true);
                         recipeSingleton.getRecipe().Valves.Approved = testValveTS();
-                        if (this.stateMasterMachin != 5)
+                        if (this.stateMasterMachine != 5)
                         {
                             if (recipeSingleton.getRecipe().Valves.Approved)
                             {
@@ -740,7 +740,7 @@ namespace EOL_Win
                     }
                     else
                     {
-                        stateMasterMachin++;
+                        stateMasterMachine++;
                     }
                     tmrAutoTest.Start();
                     break;
@@ -760,7 +760,7 @@ namespace EOL_Win
 
                         this.tbxTerminal.Text += "Existem erros a serem corrigidos em " + modelSingleton.getModel().DeviceName + "\n";
                     }
-                    this.stateMasterMachin++;
+                    this.stateMasterMachine++;
                     tmrAutoTest.Start();
                     break;
 
@@ -779,8 +779,8 @@ namespace EOL_Win
                     // habilitar o botão reset
                     this.listBtns[0].Enabled = true;
                     this.listBtns[1].Enabled = false;
-                    stateMasterMachin = 0;
-                    stateSlaveMachin = 0;
+                    stateMasterMachine = 0;
+                    stateSlaveMachine = 0;
                     isTesting = false;
                     tested = true;
                     stopTimer();
@@ -885,8 +885,8 @@ namespace EOL_Win
         {
             this.tlpRecursos.Dock = DockStyle.Fill;
             
-            this.micropanel01.Dock = DockStyle.Fill;
-            this.micropanel02.Dock = DockStyle.Fill;
+            this.tlpControls.Dock = DockStyle.Fill;
+            this.tlpTests.Dock = DockStyle.Fill;
             this.labelPanel.Dock = DockStyle.Fill;
             this.timePanel.Dock = DockStyle.Fill;
 
@@ -898,15 +898,15 @@ namespace EOL_Win
             this.tlpRecursos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40f));
             this.tlpRecursos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60f));
 
-            // micropanel01 rows from the top: terminal, status heading, test list, then one 50 px
+            // tlpControls rows from the top: terminal, status heading, test list, then one 50 px
             // row each for the Start, Reset and Cancel buttons.
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Percent, 30f));
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Absolute, 40f));
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Percent, 30f));
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
-            this.micropanel01.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
-            this.micropanel01.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Percent, 30f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Absolute, 40f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Percent, 30f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
+            this.tlpControls.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
+            this.tlpControls.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
 
             this.labelPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
             this.labelPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 70f));
@@ -919,11 +919,11 @@ namespace EOL_Win
             // both arrays hold six entries.
             for (int i=0;i<txtTestLblABS.Length;i++)
             {
-                this.micropanel02.RowStyles.Add(new RowStyle(SizeType.Percent, 10f));
+                this.tlpTests.RowStyles.Add(new RowStyle(SizeType.Percent, 10f));
             }
             // Column 0 takes the caption, column 1 the pass/fail picture.
-            this.micropanel02.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 80f));
-            this.micropanel02.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20f));
+            this.tlpTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 80f));
+            this.tlpTests.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20f));
         }
 
         /// <summary>
@@ -932,24 +932,24 @@ namespace EOL_Win
         /// </summary>
         private void mountLayout()
         {
-            this.tlpRecursos.Controls.Add(this.micropanel01, 0, 1);
+            this.tlpRecursos.Controls.Add(this.tlpControls, 0, 1);
             // Spanning rows 1 and 2 gives the control column the full height between the title and
             // the progress bar.
-            this.tlpRecursos.SetRowSpan(this.micropanel01, 2);
+            this.tlpRecursos.SetRowSpan(this.tlpControls, 2);
             this.tlpRecursos.Controls.Add(this.pbStatusTest, 0, 3);
             this.tlpRecursos.Controls.Add(this.labelPanel, 1, 0);
             this.tlpRecursos.Controls.Add(this.usTach, 1, 1);
             this.tlpRecursos.Controls.Add(this.pbxTruck, 1, 2);
             this.tlpRecursos.Controls.Add(this.timePanel, 1, 3);
             
-            this.micropanel01.Controls.Add(this.tbxTerminal, 0, 0);
-            this.micropanel01.Controls.Add(this.listLbls[1], 0, 1);
-            this.micropanel01.Controls.Add(this.micropanel02, 0, 2);
+            this.tlpControls.Controls.Add(this.tbxTerminal, 0, 0);
+            this.tlpControls.Controls.Add(this.listLbls[1], 0, 1);
+            this.tlpControls.Controls.Add(this.tlpTests, 0, 2);
             // The Start button sits above Reset and Cancel, although listBtns keeps Reset at index
             // 0.
-            this.micropanel01.Controls.Add(this.listBtns[1], 0,3);
-            this.micropanel01.Controls.Add(this.listBtns[0], 0, 4);
-            this.micropanel01.Controls.Add(this.listBtns[2], 0, 5);
+            this.tlpControls.Controls.Add(this.listBtns[1], 0,3);
+            this.tlpControls.Controls.Add(this.listBtns[0], 0, 4);
+            this.tlpControls.Controls.Add(this.listBtns[2], 0, 5);
 
             this.labelPanel.Controls.Add(this.listLbls[0], 0, 0);
             this.labelPanel.Controls.Add(this.listLbls[2], 1, 0);
@@ -977,32 +977,32 @@ namespace EOL_Win
         /// </summary>
         private void mountTS(int i)
         {
-                this.micropanel02.Controls.Add(this.listSimbols[0], 1, i);
-                this.micropanel02.Controls.Add(this.lbllistTest[0], 0, i);
+                this.tlpTests.Controls.Add(this.listSimbols[0], 1, i);
+                this.tlpTests.Controls.Add(this.lbllistTest[0], 0, i);
                 i++;
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[1], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[1], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[1], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[1], 0, i);
                     i++;
                 }
-                this.micropanel02.Controls.Add(this.listSimbols[2], 1, i);
-                this.micropanel02.Controls.Add(this.lbllistTest[2], 0, i);
+                this.tlpTests.Controls.Add(this.listSimbols[2], 1, i);
+                this.tlpTests.Controls.Add(this.lbllistTest[2], 0, i);
                 i++;
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[3], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[3], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[3], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[3], 0, i);
                     i++;
                 }
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Valves))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[4], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[4], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[4], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[4], 0, i);
                     i++;
                 }
-                this.micropanel02.Controls.Add(this.listSimbols[5], 1, i);
-                this.micropanel02.Controls.Add(this.lbllistTest[5], 0, i);
+                this.tlpTests.Controls.Add(this.listSimbols[5], 1, i);
+                this.tlpTests.Controls.Add(this.lbllistTest[5], 0, i);
         }
 
         /// <summary>
@@ -1014,30 +1014,30 @@ namespace EOL_Win
         {
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Voltage))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[1], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[1], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[1], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[1], 0, i);
                     i++;
                 }
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Speed))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[2], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[2], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[2], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[2], 0, i);
                     i++;
                 }
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Valves))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[3], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[3], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[3], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[3], 0, i);
                     i++;
                 }
                 if (modelSingleton.getModel().isTestAvaliable(DispModels.TestTypes.Lamps))
                 {
-                    this.micropanel02.Controls.Add(this.listSimbols[4], 1, i);
-                    this.micropanel02.Controls.Add(this.lbllistTest[4], 0, i);
+                    this.tlpTests.Controls.Add(this.listSimbols[4], 1, i);
+                    this.tlpTests.Controls.Add(this.lbllistTest[4], 0, i);
                     i++;
                 }
-                this.micropanel02.Controls.Add(this.listSimbols[5], 1, i);
-                this.micropanel02.Controls.Add(this.lbllistTest[5], 0, i);
+                this.tlpTests.Controls.Add(this.listSimbols[5], 1, i);
+                this.tlpTests.Controls.Add(this.lbllistTest[5], 0, i);
         }
 
         /// <summary>
@@ -1232,8 +1232,8 @@ namespace EOL_Win
                             // Starts from the first state with the auto-test timer restarted.
                             // Reset and Start are disabled until the state machine re-enables
                             // Reset.
-                            stateMasterMachin = 0;
-                            stateSlaveMachin = 0;
+                            stateMasterMachine = 0;
+                            stateSlaveMachine = 0;
                             tmrAutoTest.Enabled = false;
                             listBtns[0].Enabled = false;
                             listBtns[1].Enabled = false;
@@ -1265,7 +1265,7 @@ namespace EOL_Win
                         resultTest &= recipeSingleton.getRecipe().Speed.Approved = false;
                         // The next auto-test tick runs the final step, which records a failed
                         // result. After a run has finished, Cancel changes nothing.
-                        this.stateMasterMachin = 7;
+                        this.stateMasterMachine = 7;
                     }
 
         }
@@ -1454,7 +1454,7 @@ namespace EOL_Win
         /// <summary>
         /// Called once per tick while the speed step is current, running one sub-step per call.
         /// Step 0 prepares the first sensor and starts its countdown. Step 1 checks for a pass or a
-        /// timeout and then takes a sample. Step 2 finishes and advances stateMasterMachin. A
+        /// timeout and then takes a sample. Step 2 finishes and advances stateMasterMachine. A
         /// sensor passes after more than 10 in-range samples; if tempo reaches 0 first, it fails
         /// and the next sensor begins.
         /// </summary>
@@ -1465,7 +1465,7 @@ namespace EOL_Win
             int fault = 0, numSensors = modelSingleton.getModel().SpeedSensorName.Length;
             modelSingleton.getModel().ReadVariables(); //lê alguns valores do CAN
             this.Update();
-            switch (stateSlaveMachin)
+            switch (stateSlaveMachine)
             {
                 case 0:
                     this.speedTesting = true;
@@ -1482,7 +1482,7 @@ namespace EOL_Win
                         SelectPneu(roda, true);
                         flagTruck = true;
                     }
-                    stateSlaveMachin ++;
+                    stateSlaveMachine ++;
                     flagTruck = false;
                     break;
 
@@ -1505,7 +1505,7 @@ namespace EOL_Win
                         // Otherwise the next wheel is highlighted and its countdown restarts.
                         if (this.sensor >= speedSensorsNames.Length)
                         {
-                            stateSlaveMachin++;
+                            stateSlaveMachine++;
                             flagTruck = false;
                             speedTesting = false;
                         }
@@ -1542,7 +1542,7 @@ namespace EOL_Win
                         this.sSpeed = 0;
                         if(this.sensor >= speedSensorsNames.Length)
                         {
-                            stateSlaveMachin ++;
+                            stateSlaveMachine ++;
                             speedTesting = false;
                         }
                         else
@@ -1583,13 +1583,13 @@ namespace EOL_Win
                     modelSingleton.getModel().StaticDetection();
                     fault = modelSingleton.getModel().getFaultWheels()?.Length ?? 0;
                     this.tbxTerminal.Text += this.listLbls[0].Text = "Verificação Velocidade Finalizado com Sucesso\n";
-                    this.stateSlaveMachin = 0;
+                    this.stateSlaveMachine = 0;
 
-                    this.stateMasterMachin ++;
+                    this.stateMasterMachine ++;
                     roda ++;
                     break;
             }
-            // Returned on every call, but the caller shows it only once stateMasterMachin has
+            // Returned on every call, but the caller shows it only once stateMasterMachine has
             // moved past the speed step.
             return resultSpeed;
         }
@@ -1646,7 +1646,7 @@ namespace EOL_Win
 
             this.tbxTerminal.Text += "Modo Automatico da lâmpada acionado\n";
             this.pbStatusTest.Value++;
-            this.stateMasterMachin++;
+            this.stateMasterMachine++;
 
             tmrAutoTest.Enabled = true;
             this.pbStatusTest.Update();
@@ -1711,7 +1711,7 @@ namespace EOL_Win
             // One more progress step for the whole valve test, on top of the one per confirmed or
             // refused valve.
             this.pbStatusTest.Value++;
-            this.stateMasterMachin++;
+            this.stateMasterMachine++;
             tmrAutoTest.Enabled = true;
             return result;
         }
@@ -1759,7 +1759,7 @@ namespace EOL_Win
                 }
             
             this.pbStatusTest.Value++;
-            this.stateMasterMachin++;
+            this.stateMasterMachine++;
             tmrAutoTest.Enabled = true;
             // BrakeForce(0) is sent on every path, including a refusal, so the brake output always
             // ends at zero.
@@ -1791,7 +1791,7 @@ namespace EOL_Win
                 }
             
             this.tbxTerminal.Text += "Tensão Lida: " + voltageTest + " V\n"; //imprimindo o valor da tensão medida
-            this.stateMasterMachin++;
+            this.stateMasterMachine++;
             
             return result;
         }
@@ -1838,8 +1838,8 @@ namespace EOL_Win
             
             recipeSingleton.getRecipe().TestNotes = "";
             this.tbxTerminal.Text = "";
-            stateMasterMachin = 0;
-            stateSlaveMachin = 0;
+            stateMasterMachine = 0;
+            stateSlaveMachine = 0;
             tmrAutoTest.Start();
             s = 0;
             m = 0;
