@@ -11,9 +11,7 @@ using EOL_Win.Properties;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace EOL_Win
 {
@@ -43,7 +41,7 @@ namespace EOL_Win
         /// Lamp state shared by both the lamp and the auto button: true after Lamp_Sw took its "on"
         /// branch, false after the "off" branch; starts false.
         /// </summary>
-        private bool click;
+        private bool lampActive;
         private ASCIISerialMessageSenderReceiver serialPortHandler;
 
         /// <summary>
@@ -411,13 +409,13 @@ namespace EOL_Win
         }
 
         /// <summary>
-        /// Toggles the shared click flag and switches the real lamp through the model. Button n is
+        /// Toggles the shared lampActive flag and switches the real lamp through the model. Button n is
         /// highlighted yellow on the "on" branch, while the captions of buttons 0 and 1 change
         /// whichever button was pressed.
         /// </summary>
         private void Lamp_Sw(int n)
         {
-            if (!click)
+            if (!lampActive)
             {
                 // The chained assignment also writes the new caption into txtBtnsABS, so the array
                 // keeps matching what is shown.
@@ -425,7 +423,7 @@ namespace EOL_Win
                 this.listBtns[n].BackColor = Color.FromArgb(255, 255, 255, 0);
                 this.listBtns[n].ForeColor = Color.FromArgb(255, 0, 0, 0);
                 this.listBtns[1].Text = txtBtnsABS[1] = "Desativar Auto";
-                this.click = true;
+                this.lampActive = true;
                 this.listPicBox[0].Image = ResizeImage(Resources.LuzAcesa, 90, 90);
                 // The auto button (n = 1) hands the lamp back to the unit; the lamp button forces it on.
                 if (n == 1) modelSingleton.getModel().setLampAuto(); else modelSingleton.getModel().setLampOn();
@@ -436,7 +434,7 @@ namespace EOL_Win
                 this.listBtns[n].BackColor = Color.FromArgb(255, 0, 0, 0);
                 this.listBtns[n].ForeColor = Color.FromArgb(255, 255, 255, 255);
                 this.listBtns[1].Text = txtBtnsABS[1] = "Lampada Auto";
-                this.click = false;
+                this.lampActive = false;
                 this.listPicBox[0].Image = ResizeImage(Resources.LuzApagada, 90, 90);
                 modelSingleton.getModel().setLampOff();
             }
@@ -444,8 +442,8 @@ namespace EOL_Win
 
         /// <summary>
         /// Runs Lamp_Sw and then puts the other button back to black with its default caption.
-        /// Trace: Lamp pressed with click false gives lamp on, button 0 yellow "Desligar Lampada",
-        /// and button 1 back to "Lampada Auto". Pressing Auto next clears click first, as the
+        /// Trace: Lamp pressed with lampActive false gives lamp on, button 0 yellow "Desligar Lampada",
+        /// and button 1 back to "Lampada Auto". Pressing Auto next clears lampActive first, as the
         /// other button was the active one, so Lamp_Sw takes its "on" branch and sets auto mode.
         /// </summary>
         private void switch_Btns(int n)
@@ -453,7 +451,7 @@ namespace EOL_Win
             if (n < 1)
             {
                 // An active auto button leaves the lamp button off, so its press turns the lamp on.
-                if (this.listBtns[1].Text == "Desativar Auto") this.click = false;
+                if (this.listBtns[1].Text == "Desativar Auto") this.lampActive = false;
                 Lamp_Sw(n);
                 this.listBtns[1].Text = txtBtnsABS[1] = "Lampada Auto";
                 this.listBtns[1].BackColor = Color.FromArgb(255, 0, 0, 0);
@@ -461,7 +459,7 @@ namespace EOL_Win
             }
             else
             {
-                if (this.listBtns[0].Text == "Desligar Lampada") this.click = false;
+                if (this.listBtns[0].Text == "Desligar Lampada") this.lampActive = false;
                 Lamp_Sw(n);
                 this.listBtns[0].Text = txtBtnsABS[0] = "Ligar Lampada";
                 this.listBtns[0].BackColor = Color.FromArgb(255, 0, 0, 0);
@@ -547,7 +545,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_Reset(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             modelSingleton.getModel().factoryReset();
         }
 
@@ -557,7 +554,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_ValvEsq(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             int n = 0;
             valv_test(n);
         }
@@ -567,7 +563,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_ValvDir(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             int n = 1;
             valv_test(n);
         }
@@ -577,7 +572,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_ValvRel(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             int n = 2;
             valv_test(n);
         }
@@ -587,7 +581,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_Lamp(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             int n = 0;
             switch_Btns(n);
         }
@@ -597,7 +590,6 @@ namespace EOL_Win
         /// </summary>
         private void Btn_Auto(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
             int n = 1;
             switch_Btns(n);
         }

@@ -330,7 +330,6 @@ namespace EOL_Win
         /// </summary>
         void Dynamic_Click(object sender, EventArgs e)
         {
-            Button btnDynamic = (Button)sender;
             modelSingleton.getModel().DynamicDetection();
             
             float[] values = modelSingleton.getModel().getSpeedValues();
@@ -351,7 +350,6 @@ namespace EOL_Win
 
         void Botao_Click(object sender, EventArgs e)
         {
-            Button btn = (Button)sender;
         }
     }
 }

@@ -11,7 +11,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Linq;
 using System.Drawing.Drawing2D;
 
 namespace EOL_Win
