@@ -65,7 +65,7 @@ namespace EOL_Win
         /// Holds the panel name from the constructor. Only "panelSensorsSpeed" and "panelsAutoTest"
         /// select a layout, and a null name takes neither branch.
         /// </summary>
-        String getClassName;
+        String panelName;
 
         /// <summary>
         /// Positions and sizes cached while drawing, so that paintWheels and paintValves can later
@@ -89,14 +89,14 @@ namespace EOL_Win
         {
             if (className == "panelSensorsSpeed")
             {
-                this.getClassName = className;
+                this.panelName = className;
                 initializeComponent();
                 getAttributes();
                 configContainers();
             }
             else if (className == "panelsAutoTest")
             {
-                this.getClassName = className;
+                this.panelName = className;
 
                 initializeComponent();
                 getAttributes();
@@ -148,7 +148,7 @@ namespace EOL_Win
             truckDesenha = Graphics.FromImage(truckBitmap);
             truckDesenha.Clear(Color.Transparent);
 
-            if(this.getClassName == "panelSensorsSpeed")
+            if(this.panelName == "panelSensorsSpeed")
             {
                 // The speed panel turns the drawing upright. With the default prepend order, a
                 // point is first shifted by -Width and then rotated 270 degrees, so (x, y) lands
@@ -179,14 +179,14 @@ namespace EOL_Win
         {
             truckArea = new Rectangle(0, 0, this.Width, this.Height);
 
-            if (this.getClassName == "panelSensorsSpeed")
+            if (this.panelName == "panelSensorsSpeed")
             {
                 // Speed panel: the frame starts at the left edge, a quarter of the width down, and
                 // is 90% of the width wide and half the height tall. For example, Width 400 and
                 // Height 800 give (0, 100, 360, 400).
                 rect = new Rectangle(truckArea.X, truckArea.Y + (this.Width / 4), (truckArea.Width - (truckArea.Width / 10)), (truckArea.Height / 2));
             }
-            else if (this.getClassName == "panelsAutoTest")
+            else if (this.panelName == "panelsAutoTest")
             {
                 // Auto-test panel: a 10-pixel margin, 90% of the width and 80% of the height. For
                 // example, 500x250 gives (10, 10, 450, 200).
@@ -449,7 +449,7 @@ namespace EOL_Win
             }
             else
             {
-                standartWheel(wheel1, wheel2);
+                standardWheel(wheel1, wheel2);
             }
             // All four boxes are refreshed because they show the same bitmap.
             pbxRodaET.Refresh();
@@ -468,7 +468,7 @@ namespace EOL_Win
             truckDesenha.FillRectangle(truckSelected, wheel2);
         }
 
-        public void standartWheel(Rectangle wheel1, Rectangle wheel2)
+        public void standardWheel(Rectangle wheel1, Rectangle wheel2)
         {
             truckDesenha.FillRectangle(truckSolidBrush, wheel1);
             truckDesenha.FillRectangle(truckSolidBrush, wheel2);
@@ -488,7 +488,7 @@ namespace EOL_Win
             }
             else
             {
-                standartLamp(lamp1, lamp2);
+                standardLamp(lamp1, lamp2);
             }
             pbxLampadas.Refresh();
         }
@@ -502,7 +502,7 @@ namespace EOL_Win
         /// <summary>
         /// Refills the lamps white without redrawing the outline.
         /// </summary>
-        public void standartLamp(Rectangle lamp1, Rectangle lamp2)
+        public void standardLamp(Rectangle lamp1, Rectangle lamp2)
         {
             truckDesenha.FillEllipse(truckSolidBrush, lamp1);
             truckDesenha.FillEllipse(truckSolidBrush, lamp2);
@@ -541,7 +541,7 @@ namespace EOL_Win
             }
             else
             {
-                standartValve(vert1, vert2);
+                standardValve(vert1, vert2);
             }
             // All three valve boxes share the bitmap, so all three are refreshed.
             pbxValvula_1.Refresh();
@@ -559,7 +559,7 @@ namespace EOL_Win
         /// <summary>
         /// Refills and re-outlines the triangles so that a cleared valve matches its first drawing.
         /// </summary>
-        public void standartValve(PointF[] vert1, PointF[] vert2)
+        public void standardValve(PointF[] vert1, PointF[] vert2)
         {
             truckDesenha.FillPolygon(truckSolidBrush, vert1);
             truckDesenha.FillPolygon(truckSolidBrush, vert2);
@@ -579,11 +579,11 @@ namespace EOL_Win
             if (this.FindForm() != null)
             {
                 maxWidth = (this.FindForm().Size.Width/4);
-                if (this.getClassName == "panelSensorsSpeed")
+                if (this.panelName == "panelSensorsSpeed")
                 {
                     maxHeight = (this.FindForm().Size.Height / 2);
                 }
-                else if (this.getClassName == "panelsAutoTest")
+                else if (this.panelName == "panelsAutoTest")
                 {
                     maxHeight = (this.FindForm().Size.Height / 4);
                 }
@@ -596,11 +596,11 @@ namespace EOL_Win
                 // whenever a call finds the size unchanged.
                 if (this.Width != previousWidth || this.Height != previousHeight)
                 {
-                    if (this.getClassName == "panelSensorsSpeed")
+                    if (this.panelName == "panelSensorsSpeed")
                     {
                         maxHeight = (this.FindForm().Size.Height / 2);
                     }
-                    else if (this.getClassName == "panelsAutoTest")
+                    else if (this.panelName == "panelsAutoTest")
                     {
                         maxHeight = (this.FindForm().Size.Height / 4);
                     }
